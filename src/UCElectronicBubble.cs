@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
-using Trimble.Ssi.Components.Core;
 using Trimble.Ssi.Components.Core.Formats;
 using Trimble.Ssi.Interfaces;
 using Trimble.Ssi.Interfaces.Gnss.ElectronicBubble;

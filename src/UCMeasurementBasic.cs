@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Trimble.Ssi.SampleApp.Utilities;
 using Trimble.Ssi.Interfaces.TotalStation.Observations;
 using Trimble.Ssi.Interfaces.TotalStation.Targets;
-using Trimble.Ssi.Components.Core;
 using Trimble.Ssi.Components.Core.Formats;
 
 using Trimble.Ssi.SampleApp.Forms;

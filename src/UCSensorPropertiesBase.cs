@@ -1,4 +1,3 @@
-using Trimble.Ssi.SampleApp.Core;
 using Trimble.Ssi.Interfaces.SensorProperties;
 
 namespace Trimble.Ssi.SampleApp.Controls

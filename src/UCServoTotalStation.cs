@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Trimble.Ssi.Components.Controls.Forms;
 using Trimble.Ssi.Components.Core.Formats;
 using Trimble.Ssi.Interfaces;
 using Trimble.Ssi.Interfaces.Servo;

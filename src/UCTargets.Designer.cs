@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Trimble.Ssi.SampleApp.Core;
 using Trimble.Ssi.Interfaces.TotalStation.Targets;
 
 namespace Trimble.Ssi.SampleApp.Controls

@@ -1,4 +1,3 @@
-using Trimble.Ssi.SampleApp.Core;
 using Trimble.Ssi.Interfaces.TotalStation.Targets;
 
 namespace Trimble.Ssi.SampleApp.Controls
