@@ -44,12 +44,6 @@ namespace Trimble.Ssi.SampleApp.Forms
             _comboBoxDrivers.SelectedIndexChanged += OnDriverChanged;
         }
 
-        /// <summary>The text the status strip shows.</summary>
-        internal string StatusText
-        {
-            get { return _statusLabel.Text; }
-        }
-
         #region IStatusDisplay
 
         public void SetOperationBegin(string operation)
@@ -123,6 +117,11 @@ namespace Trimble.Ssi.SampleApp.Forms
             }
 
             _sensor.ConnectionStateChanged -= OnConnectionStateChanged;
+            if (_sensor.ConnectionSettings != null)
+            {
+                _sensor.BeginDisconnect(null);
+            }
+
             _ucSensor.Dispose();
             _sensor = null;
         }

@@ -15,6 +15,7 @@ namespace InstrumentSdk.Simulator
         private const int ConnectDelayMs = 200;
 
         private readonly Dictionary<Type, ISsiInterface> _interfaces = new Dictionary<Type, ISsiInterface>();
+        private readonly List<Timer> _timers = new List<Timer>();
         private SimAsyncResult _pendingConnect;
 
         public event EventHandler<ConnectionStateChangedEventArgs> ConnectionStateChanged;
@@ -79,6 +80,8 @@ namespace InstrumentSdk.Simulator
                 }
 
                 ConnectionSettings = null;
+                _timers.ForEach(t => t.Dispose());
+                _timers.Clear();
                 OnConnectionStateChanged();
             }, callback);
         }
@@ -110,10 +113,15 @@ namespace InstrumentSdk.Simulator
             SimAsyncResult.Post(Context, action);
         }
 
-        /// <summary>Calls the action on the connected caller's context every period until disposed.</summary>
+        /// <summary>
+        /// Calls the action on the connected caller's context every period until disposed or
+        /// until the sensor disconnects.
+        /// </summary>
         public IDisposable Every(int periodMs, Action action)
         {
-            return new Timer(_ => Post(action), null, periodMs, periodMs);
+            var timer = new Timer(_ => Post(action), null, periodMs, periodMs);
+            _timers.Add(timer);
+            return timer;
         }
 
         private static void Validate(ConnectionSettings settings)
