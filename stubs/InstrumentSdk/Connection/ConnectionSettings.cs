@@ -59,18 +59,35 @@ namespace Trimble.Ssi.Connection
         string SerialNumber { get; }
     }
 
-    /// <summary>One class holds every parameter kind; the interfaces select what a caller reads.</summary>
-    public class ConnectionParameter : IConnectionParameterIPSettings, IConnectionParameterSerialSettings,
-        IConnectionParameterBluetoothSettings, IConnectionParameterBluetoothSocketSettings,
-        IConnectionParameterRadioSettings, IConnectionParameterPin, IConnectionParameterSerialNumber
+    public class IPSettings : IConnectionParameterIPSettings
     {
         public int Port { get; set; }
+
         public string Host { get; set; }
+    }
+
+    public class SerialSettings : IConnectionParameterSerialSettings
+    {
+        public int Port { get; set; }
+    }
+
+    public class BluetoothSettings : IConnectionParameterBluetoothSettings
+    {
+        public int Port { get; set; }
+    }
+
+    public class BluetoothSocketSettings : IConnectionParameterBluetoothSocketSettings
+    {
         public string Address { get; set; }
+    }
+
+    public class RadioSettings : IConnectionParameterRadioSettings
+    {
         public int Channel { get; set; }
+
         public int NetworkId { get; set; }
-        public string Pin { get; set; }
-        public string SerialNumber { get; set; }
+
+        public int Port { get; set; }
     }
 
     public class ConnectionSettings

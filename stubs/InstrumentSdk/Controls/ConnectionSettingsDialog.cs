@@ -62,23 +62,28 @@ namespace Trimble.Ssi.Components.Controls.Connection
         {
             get
             {
-                var parameter = new ConnectionParameter();
+                IConnectionParameter parameter;
                 switch (ConnectionType)
                 {
                     case ConnectionType.IP:
-                        parameter.Host = _textBoxHost.Text.Trim();
-                        parameter.Port = ParseInt(_textBoxPort);
+                        parameter = new IPSettings { Host = _textBoxHost.Text.Trim(), Port = ParseInt(_textBoxPort) };
                         break;
                     case ConnectionType.BluetoothSocket:
-                        parameter.Address = _textBoxAddress.Text.Trim();
+                        parameter = new BluetoothSocketSettings { Address = _textBoxAddress.Text.Trim() };
                         break;
                     case ConnectionType.Radio:
-                        parameter.Channel = ParseInt(_textBoxChannel);
-                        parameter.NetworkId = ParseInt(_textBoxNetworkId);
-                        parameter.Port = ParseInt(_textBoxPort);
+                        parameter = new RadioSettings
+                        {
+                            Channel = ParseInt(_textBoxChannel),
+                            NetworkId = ParseInt(_textBoxNetworkId),
+                            Port = ParseInt(_textBoxPort)
+                        };
+                        break;
+                    case ConnectionType.Bluetooth:
+                        parameter = new BluetoothSettings { Port = ParseInt(_textBoxPort) };
                         break;
                     default:
-                        parameter.Port = ParseInt(_textBoxPort);
+                        parameter = new SerialSettings { Port = ParseInt(_textBoxPort) };
                         break;
                 }
 
