@@ -17,7 +17,7 @@ namespace Trimble.Ssi.SampleApp.Forms
     {
         private readonly MyApplication _application;
         private readonly ComboBox _comboBoxDrivers = new ComboBox { Name = "_comboBoxDrivers", DropDownStyle = ComboBoxStyle.DropDownList, Width = 250 };
-        private readonly Panel _panelSensor = new Panel { Dock = DockStyle.Top, Height = 150 };
+        private readonly Panel _panelSensor = new Panel { Dock = DockStyle.Left, Width = 400 };
         private readonly TabControl _tabControlInterfaces = new TabControl { Name = "_tabControlInterfaces", Dock = DockStyle.Fill };
         private readonly ToolStripStatusLabel _statusLabel = new ToolStripStatusLabel { Name = "_statusLabel" };
         private ISensor _sensor;
@@ -27,7 +27,7 @@ namespace Trimble.Ssi.SampleApp.Forms
         {
             _application = application;
             Text = "SSI Sample Application";
-            ClientSize = new Size(900, 700);
+            ClientSize = new Size(1200, 750);
 
             var panelDriver = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
             panelDriver.Controls.Add(new Label { Text = "Driver:", AutoSize = true, Padding = new Padding(0, 6, 0, 0) });
@@ -42,6 +42,7 @@ namespace Trimble.Ssi.SampleApp.Forms
 
             _comboBoxDrivers.Items.AddRange(_application.DriverManager.ListDrivers().Cast<object>().ToArray());
             _comboBoxDrivers.SelectedIndexChanged += OnDriverChanged;
+            _comboBoxDrivers.SelectedIndex = 0;
         }
 
         #region IStatusDisplay
