@@ -464,7 +464,7 @@ namespace Trimble.Ssi.SampleApp.Controls
           case TurnToParameterType.VerticalAngle:
             ((ITurnToParameterVerticalAngle) parameter).VerticalAngle = defaultAngle.VerticalAngle;
             break;
-          case TurnToParameterType.AngleWithServoFocus:
+          case TurnToParameterType.AngleWithPositionServoFocus:
             ((ITurnToParameterAngle) (ITurnToParameterAngleWithPositionServoFocus) parameter).Angles = defaultAngle;
             ((ITurnToParameterAngleWithPositionServoFocus) parameter).SlopeDistance = slopeDistance;
             break;  
@@ -546,7 +546,7 @@ namespace Trimble.Ssi.SampleApp.Controls
         _panelHAngle.Visible = true;
         _panelVAngle.Visible = true;
       }
-      else if (parameterType == TurnToParameterType.AngleWithServoFocus)
+      else if (parameterType == TurnToParameterType.AngleWithPositionServoFocus)
       {
         _panelSlopeDistanceObsolete.Visible = true;
         _panelHAngle.Visible = true;
