@@ -8,7 +8,7 @@ namespace Trimble.Ssi.SampleApp.Controls
     {
         public UCPpmCorrectionParameter(IStatusDisplay status, 
             Interfaces.ISsiPpmCorrectionParameter correctionParameter)
-            : base(status, (ISsiInterface)correctionParameter)
+            : base(status, (Interfaces.ISsiInterface)correctionParameter)
         {
             InitializeComponent();
         }
