@@ -401,7 +401,7 @@ namespace Trimble.Ssi.SampleApp.Controls
                 comboBoxCorrectionDataSourceType.SelectedIndex = 0;
 
             // A saved correction source type takes priority over the first entry.
-            if (_rtk.SurveySettings != null && _rtk.SurveySettings.CorrectionDataSource != null)
+            if (_rtk.SurveySettings != null && _rtk.SurveySettings.CorrectionDataSource != null && comboBoxCorrectionDataSourceType.Items.Contains(_rtk.SurveySettings.CorrectionDataSource.Type))
                 comboBoxCorrectionDataSourceType.SelectedItem = _rtk.SurveySettings.CorrectionDataSource.Type;
         }
 
@@ -462,7 +462,7 @@ namespace Trimble.Ssi.SampleApp.Controls
             if (ntripCorrectionDataSource != null)
             {
                 ntripCorrectionDataSource.MountPointRequested += CorrectionDatasourceNTRIPSettingsOnMountPointRequested;
-                ntripCorrectionDataSource.ServerAddress = "203.0.113.10";
+                ntripCorrectionDataSource.ServerAddress = System.Configuration.ConfigurationManager.AppSettings["NtripCasterAddress"];
                 ntripCorrectionDataSource.ServerPort = 2101;
                 ntripCorrectionDataSource.MountPoint = "TVN_RTCM_31";
                 ntripCorrectionDataSource.User = "<NTRIP_USER>";

@@ -23,6 +23,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 		private TextBox textBoxXFillState;
 		private Label label1;
 		private ListView listViewReferenceStation;
+		private ColumnHeader columnHeaderName;
+		private ColumnHeader columnHeaderValue;
 
 		public UCRTKSurvey(IStatusDisplay statusDisplay, ISsiRtkSurvey rtk)
 			: base(statusDisplay, rtk)
@@ -144,6 +146,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 			this.tabControlEvents = new System.Windows.Forms.TabControl();
 			this.tabPageReferenceStation = new System.Windows.Forms.TabPage();
 			this.listViewReferenceStation = new System.Windows.Forms.ListView();
+			this.columnHeaderName = new System.Windows.Forms.ColumnHeader();
+			this.columnHeaderValue = new System.Windows.Forms.ColumnHeader();
 			this.propertyGridReferenceStation = new System.Windows.Forms.PropertyGrid();
 			this.tabPageXFill = new System.Windows.Forms.TabPage();
 			this.textBoxXFillState = new System.Windows.Forms.TextBox();
@@ -188,6 +192,9 @@ namespace Trimble.Ssi.SampleApp.Controls
 			// 
 			// listViewReferenceStation
 			// 
+			this.listViewReferenceStation.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.columnHeaderName,
+			this.columnHeaderValue});
 			this.listViewReferenceStation.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.listViewReferenceStation.Location = new System.Drawing.Point(3, 3);
 			this.listViewReferenceStation.Name = "listViewReferenceStation";
@@ -195,6 +202,16 @@ namespace Trimble.Ssi.SampleApp.Controls
 			this.listViewReferenceStation.TabIndex = 13;
 			this.listViewReferenceStation.UseCompatibleStateImageBehavior = false;
 			this.listViewReferenceStation.View = System.Windows.Forms.View.Details;
+			// 
+			// columnHeaderName
+			// 
+			this.columnHeaderName.Text = "Name";
+			this.columnHeaderName.Width = 80;
+			// 
+			// columnHeaderValue
+			// 
+			this.columnHeaderValue.Text = "Value";
+			this.columnHeaderValue.Width = 100;
 			// 
 			// propertyGridReferenceStation
 			// 
