@@ -157,7 +157,7 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
             if (anchors == null)
             {
                 anchors = new List<Guid>();
-                _cameraDataRepository.AddData(anchors, camera);
+                _cameraDataRepository.AddData<List<Guid>>(anchors, camera);
             }
             anchors.Add(guidCapture.UniqueId);
         }
