@@ -14,6 +14,7 @@ namespace SampleApp.Tests
                 var rows = UiTest.Field<ListView>(test.UCSensor, "_lvParameters").Items.Cast<ListViewItem>()
                     .Select(i => i.Text + i.SubItems[1].Text).ToList();
                 Assert.Equal(new[] { "Connection Type:IP", "Port:5000", "Host:localhost" }, rows);
+                test.Pump(() => test.StatusText.StartsWith("Connect succeeded"));
                 Assert.Matches(@"^Connect succeeded in \d+\.\d\dsec$", test.StatusText);
 
                 test.Click(test.UCSensor, "_btnDisconnect");

@@ -55,7 +55,7 @@ namespace SampleApp.Tests
             var test = new UiTest();
             test.ChooseDriver(driver);
             test.Connect("localhost", "5000");
-            test.Pump(() => test.Sensor.ConnectionSettings != null && test.StatusText.StartsWith("Connect succeeded"));
+            test.Pump(() => test.Sensor.ConnectionSettings != null && Field<TabControl>(test.Form, "_tabControlInterfaces").TabPages.Count > 0);
             return test;
         }
 
