@@ -102,9 +102,11 @@ namespace InstrumentSdk.Simulator
                         throw new InvalidOperationException("No " + Type + " calibration is running.");
                     }
 
-                    _run.Fail(new OperationCanceledException("The " + Type + " calibration was cancelled."));
+                    // The run ends after the cancel has been acknowledged.
+                    SimAsyncResult run = _run;
                     _run = null;
                     _owner.Running = null;
+                    run.After(0, () => run.Fail(new OperationCanceledException("The " + Type + " calibration was cancelled.")));
                 }, callback);
             }
 
