@@ -160,8 +160,7 @@ namespace InstrumentSdk.Simulator
             if (settings.Type.Equals(AnglesOnly))
             {
                 durationMs = AnglesOnlyDurationMs;
-                IObservationContainer angles = _station.Observe(null, 0.0);
-                return () => angles;
+                return Outcome(_station.Observe(null, 0.0), false);
             }
 
             MeasurementMode mode = modeParameter == null ? MeasurementMode.Standard : modeParameter.Mode;
@@ -184,10 +183,16 @@ namespace InstrumentSdk.Simulator
             bool reached = shots <= MaxShots;
             shots = Math.Min(shots, MaxShots);
             durationMs = shots * shotMs;
-            IObservationContainer measurement = _station.Observe(prism.SlopeDistance, singleShotPrecision / Math.Sqrt(shots));
-            if (!reached)
+            return Outcome(_station.Observe(prism.SlopeDistance, singleShotPrecision / Math.Sqrt(shots)), !reached);
+        }
+
+        /// <summary>The measurement, or the error that says which of its conditions it missed.</summary>
+        private Func<IObservationContainer> Outcome(IObservationContainer measurement, bool isStdDevNotReached)
+        {
+            bool isTiltOutOfRange = _station.IsTiltOutOfRange(measurement);
+            if (isStdDevNotReached || isTiltOutOfRange)
             {
-                return () => { throw new InvalidMeasurementException("The standard deviation was not reached.", measurement, true, false, false); };
+                return () => { throw new InvalidMeasurementException("The measurement is invalid.", measurement, isStdDevNotReached, isTiltOutOfRange, false); };
             }
 
             return () => measurement;

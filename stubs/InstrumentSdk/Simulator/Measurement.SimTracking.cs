@@ -96,10 +96,24 @@ namespace InstrumentSdk.Simulator
         /// <summary>One tracking update, raised as an event.</summary>
         private void Update()
         {
-            var handler = NewTrackingObservations;
-            if (_stream == null || handler == null)
+            if (_stream == null)
             {
-                return; // a period posted before the stop, or nobody listens
+                return; // a period posted before the stop
+            }
+
+            if (_station.ConnectionSettings == null)
+            {
+                // The connection is gone: the instrument stops tracking.
+                _stream.Dispose();
+                _stream = null;
+                SetState(TrackingState.Stopped);
+                return;
+            }
+
+            var handler = NewTrackingObservations;
+            if (handler == null)
+            {
+                return;
             }
 
             TrackingObservationsEventArgs args;
@@ -115,7 +129,10 @@ namespace InstrumentSdk.Simulator
             else
             {
                 double precision = (_mode == TrackingMode.Fast ? 0.010 : 0.005) + SimTotalStation.DistancePrecisionPpm * prism.SlopeDistance;
-                args = new TrackingObservationsEventArgs(_station.Observe(prism.SlopeDistance, precision));
+                IObservationContainer measurement = _station.Observe(prism.SlopeDistance, precision);
+                args = _station.IsTiltOutOfRange(measurement)
+                    ? new TrackingObservationsEventArgs(new InvalidTrackingObservationsException("The observation is invalid.", measurement, true, false))
+                    : new TrackingObservationsEventArgs(measurement);
             }
 
             handler(this, args);

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using Trimble.Ssi.Interfaces.Servo;
+using Trimble.Ssi.Interfaces.Tilt;
 using Trimble.Ssi.Interfaces.TotalStation.Observations;
 
 namespace InstrumentSdk.Simulator
@@ -15,6 +16,9 @@ namespace InstrumentSdk.Simulator
         /// <summary>Part of the distance standard deviation that grows with the distance (2 ppm).</summary>
         internal const double DistancePrecisionPpm = 2e-6;
 
+        /// <summary>The largest tilt, in radians, that the compensator can correct.</summary>
+        internal const double CompensatorRange = 0.0015;
+
         partial void OfferMeasurement()
         {
             var targets = new SimTargets();
@@ -24,17 +28,27 @@ namespace InstrumentSdk.Simulator
         }
 
         /// <summary>
-        /// The observations of the current pointing: the angles, their precision, the tilt (the
-        /// instrument stands level) and the time; with the slope distance and its precision where
-        /// one was measured.
+        /// The observations of the current pointing: the angles, their precision, the tilt and the
+        /// time; with the slope distance and its precision where one was measured.
         /// </summary>
         internal IObservationContainer Observe(double? slopeDistance, double slopeDistancePrecision)
         {
+            var tiltSensor = GetInterface(typeof(ISsiTilt)) as SimTilt;
+            if (tiltSensor == null)
+            {
+                throw new InvalidOperationException("The instrument is not connected.");
+            }
+
+            // The lean of the standing axis (the tilt sensor's state) seen across and along the
+            // line of sight, as SimTilt reads it.
+            double h = HorizontalAngle;
+            double sighting = tiltSensor.StandingAxisTiltX * Math.Cos(h) + tiltSensor.StandingAxisTiltY * Math.Sin(h);
+            double trunnion = -tiltSensor.StandingAxisTiltX * Math.Sin(h) + tiltSensor.StandingAxisTiltY * Math.Cos(h);
             var observations = new List<object>
             {
                 new SimAngleObservation(new SphericalAngles(HorizontalAngle, VerticalAngle)),
                 new SimAnglePrecisionObservation(AnglePrecision, AnglePrecision),
-                new SimTiltObservation(0.0, 0.0),
+                new SimTiltObservation(trunnion, sighting),
                 new SimTimeObservation(DateTime.UtcNow)
             };
             if (slopeDistance.HasValue)
@@ -44,6 +58,13 @@ namespace InstrumentSdk.Simulator
             }
 
             return new SimObservationContainer(observations);
+        }
+
+        /// <summary>Whether the compensator is on and the measurement's tilt is beyond its range.</summary>
+        internal bool IsTiltOutOfRange(IObservationContainer measurement)
+        {
+            var tilt = measurement.GetObservation<ITiltObservation>();
+            return CompensatorEnabled && (Math.Abs(tilt.Trunnion) > CompensatorRange || Math.Abs(tilt.Sighting) > CompensatorRange);
         }
     }
 }
