@@ -27,6 +27,12 @@ namespace InstrumentSdk.Simulator
                 throw new InvalidOperationException("The tilt cannot be read while the instrument is turning.");
             }
 
+            return CurrentTilt();
+        }
+
+        /// <summary>The lean of the standing axis seen across and along the current line of sight.</summary>
+        public InstrumentTilt CurrentTilt()
+        {
             double h = _station.HorizontalAngle;
             double sighting = StandingAxisTiltX * Math.Cos(h) + StandingAxisTiltY * Math.Sin(h);
             double trunnion = -StandingAxisTiltX * Math.Sin(h) + StandingAxisTiltY * Math.Cos(h);

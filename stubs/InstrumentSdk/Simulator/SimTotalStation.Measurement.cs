@@ -39,16 +39,12 @@ namespace InstrumentSdk.Simulator
                 throw new InvalidOperationException("The instrument is not connected.");
             }
 
-            // The lean of the standing axis (the tilt sensor's state) seen across and along the
-            // line of sight, as SimTilt reads it.
-            double h = HorizontalAngle;
-            double sighting = tiltSensor.StandingAxisTiltX * Math.Cos(h) + tiltSensor.StandingAxisTiltY * Math.Sin(h);
-            double trunnion = -tiltSensor.StandingAxisTiltX * Math.Sin(h) + tiltSensor.StandingAxisTiltY * Math.Cos(h);
+            InstrumentTilt tilt = tiltSensor.CurrentTilt();
             var observations = new List<object>
             {
                 new SimAngleObservation(new SphericalAngles(HorizontalAngle, VerticalAngle)),
                 new SimAnglePrecisionObservation(AnglePrecision, AnglePrecision),
-                new SimTiltObservation(trunnion, sighting),
+                new SimTiltObservation(tilt.Trunnion, tilt.Sighting),
                 new SimTimeObservation(DateTime.UtcNow)
             };
             if (slopeDistance.HasValue)
