@@ -137,7 +137,7 @@ namespace InstrumentSdk.Simulator
             ushort interval = settings.GetLogParameter<ILogIntervalParameter>(LogParameterType.LogInterval).Interval;
             if (interval < 1)
             {
-                throw new ArgumentOutOfRangeException("settings", interval, "The log interval must be at least 1 second.");
+                throw new ArgumentException("The log interval must be at least 1 second.");
             }
 
             uint duration = 0;
@@ -148,7 +148,7 @@ namespace InstrumentSdk.Simulator
                     : 0;
                 if (duration < interval)
                 {
-                    throw new ArgumentOutOfRangeException("settings", duration, "A " + type + " session needs a duration of at least one log interval (" + interval + " s).");
+                    throw new ArgumentException("A " + type + " session needs a duration of at least one log interval (" + interval + " s).");
                 }
             }
 

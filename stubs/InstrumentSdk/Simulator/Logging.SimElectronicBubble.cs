@@ -61,7 +61,7 @@ namespace InstrumentSdk.Simulator
 
                 if (hoursLimit < 1)
                 {
-                    asyncResult.Fail(new ArgumentOutOfRangeException("hoursLimit", hoursLimit, "The hours limit must be at least 1 hour."));
+                    asyncResult.Fail(new ArgumentException("The hours limit must be at least 1 hour."));
                     return;
                 }
 
