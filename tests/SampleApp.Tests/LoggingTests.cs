@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using InstrumentSdk.Simulator;
@@ -13,10 +14,7 @@ using Xunit;
 
 namespace SampleApp.Tests
 {
-    /// <summary>
-    /// The GNSS receiver's data log, receiver files, antenna and electronic bubble panels, driven as
-    /// the main form builds them against the simulated receiver.
-    /// </summary>
+    /// <summary>The receiver's data log, files, antenna and electronic bubble panels, as the main form builds them.</summary>
     public class LoggingTests
     {
         private const string DataLogTab = "ISsiDataLogSurveyBeta";
@@ -24,19 +22,19 @@ namespace SampleApp.Tests
         private const string AntennaTab = "ISsiAntenna";
         private const string BubbleTab = "ISsiElectronicBubbleBeta";
 
-        // ---- Data log ----
+        /// <summary>The status texts shown since the last operation began.</summary>
+        private readonly List<string> _statuses = new List<string>();
 
         [Fact]
         public void StartSurveyLogsWithTheGivenParametersAndEndSurveyLeavesTheGrownFile()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(DataLogTab);
                 Fill(panel, SurveyLogSessionType.StaticMeasurementUntilStopped, interval: 1, name: "PT 7", code: "FENCE", height: 1.25m);
 
-                Assert.Equal("Start Survey", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 var session = (UCSurveyLogSession)Session(panel);
                 Assert.IsType<UCStaticSingleSession>(session);
                 Assert.Equal("StaticMeasurementUntilStopped", UiTest.Field<TextBox>(session, "textBoxSurveyMode").Text);
@@ -49,26 +47,27 @@ namespace SampleApp.Tests
                 Assert.Equal(receiver.AvailableMemory.ToString(), info["Avaiable Memory"]);
 
                 // A second start while the session runs is refused and leaves it running.
-                Assert.Equal("Start Survey failed: A logging session is already running (PT70001.dat).", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey failed: A logging session is already running (PT70001.dat).", Do(test, panel, "buttonStartSurvey", "Start Survey"));
 
-                Assert.Equal("End Survey", Do(test, statuses, panel, "buttonEndSurvey", "End Survey"));
+                Assert.Equal("End Survey", Do(test, panel, "buttonEndSurvey", "End Survey"));
 
                 // The file holds the header written from the parameters and one epoch per second logged.
                 string content = Encoding.ASCII.GetString(receiver.Files.Single(f => f.FileName == "PT70001.dat").Content.ToArray());
                 Assert.Contains("INTERVAL 1\nANTENNA 1.250 MeasuredToAntennaReferencePoint\nPOINT PT 7 FENCE\n", content);
-                int epochs = content.Split('\n').Count(l => l.StartsWith("EPOCH "));
-                Assert.InRange(epochs, 3, 5);
+                Assert.InRange(content.Split('\n').Count(l => l.StartsWith("EPOCH ")), 3, 5);
+                Control files = test.Panel<Control>(FilesTab);
+                Assert.Equal("List files", Do(test, files, "_buttonRefresh", "List files"));
+                Assert.Contains(Rows(UiTest.Field<ListView>(files, "_listViewFiles")), r => r.StartsWith("PT70001.dat|") && r.EndsWith("|" + content.Length));
 
-                // Ending again: no session runs any more.
-                Assert.Equal("End Survey failed: No logging session is running.", Do(test, statuses, panel, "buttonEndSurvey", "End Survey"));
+                test.Panel<Control>(DataLogTab);
+                Assert.Equal("End Survey failed: No logging session is running.", Do(test, panel, "buttonEndSurvey", "End Survey"));
             }
         }
 
         [Fact]
         public void ParameterBoxesFollowTheSessionTypeAndEachTypeGetsItsSessionPanel()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 var types = UiTest.Field<ComboBox>(panel, "comboBoxSessionTypes");
@@ -92,28 +91,27 @@ namespace SampleApp.Tests
                 }
 
                 Fill(panel, SurveyLogSessionType.FastStaticMeasurement, interval: 2, name: "", code: "", height: 0m);
-                Assert.Equal("Start Survey", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 Assert.IsType<UCFastStaticSession>(Session(panel));
-                Assert.Equal("End Survey", Do(test, statuses, panel, "buttonEndSurvey", "End Survey"));
+                Assert.Equal("End Survey", Do(test, panel, "buttonEndSurvey", "End Survey"));
 
                 Fill(panel, SurveyLogSessionType.ContinuousKinematicMeasurement, interval: 1, name: "", code: "", height: 0m);
-                Assert.Equal("Start Survey", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 Assert.IsType<UCSurveyLogSession>(Session(panel));
                 Assert.Equal("LOG0002.dat", ((SimGnssReceiver)test.Sensor).Files.Last().FileName);
-                Assert.Equal("End Survey", Do(test, statuses, panel, "buttonEndSurvey", "End Survey"));
+                Assert.Equal("End Survey", Do(test, panel, "buttonEndSurvey", "End Survey"));
             }
         }
 
         [Fact]
         public void ADurationSessionCompletesByItselfAndAFutureStartWaits()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 Fill(panel, SurveyLogSessionType.StaticMeasurementForDuration, interval: 1, name: "D", code: "", height: 0m);
                 UiTest.Field<NumericUpDown>(panel, "numericUpDownDuration").Value = 2;
-                Assert.Equal("Start Survey", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 Control session = Session(panel);
                 test.Pump(() => LogInfo(session).ContainsKey("Log State") && LogInfo(session)["Log State"] == "Completed");
                 Assert.Equal("2", LogInfo(session)["Logging Time"]);
@@ -124,49 +122,45 @@ namespace SampleApp.Tests
                 // Ended by itself, so a new session may start; this one waits for its start time.
                 UiTest.Field<NumericUpDown>(panel, "numericUpDownDuration").Value = 10;
                 UiTest.Field<DateTimePicker>(panel, "dateTimePickerLogStart").Value = DateTime.UtcNow.AddSeconds(30);
-                Assert.Equal("Start Survey", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 session = Session(panel);
                 test.Pump(() => LogInfo(session).ContainsKey("Log State"));
                 Assert.Equal("Waiting", LogInfo(session)["Log State"]);
                 Assert.InRange(int.Parse(LogInfo(session)["Time To Go"]), 38, 40);
                 Assert.Equal("0", LogInfo(session)["Logging Time"]);
-                Assert.Equal("End Survey", Do(test, statuses, panel, "buttonEndSurvey", "End Survey"));
+                Assert.Equal("End Survey", Do(test, panel, "buttonEndSurvey", "End Survey"));
             }
         }
 
         [Fact]
         public void TheReceiverRefusesAZeroIntervalAndTooShortADuration()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 Fill(panel, SurveyLogSessionType.KinematicMeasurement, interval: 0, name: "", code: "", height: 0m);
-                Assert.Equal("Start Survey failed: The log interval must be at least 1 second.", Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                Assert.Equal("Start Survey failed: The log interval must be at least 1 second.", Do(test, panel, "buttonStartSurvey", "Start Survey"));
 
                 Fill(panel, SurveyLogSessionType.FastStaticMeasurement, interval: 5, name: "", code: "", height: 0m);
                 UiTest.Field<NumericUpDown>(panel, "numericUpDownDuration").Value = 4;
                 Assert.Equal("Start Survey failed: A FastStaticMeasurement session needs a duration of at least one log interval (5 s).",
-                    Do(test, statuses, panel, "buttonStartSurvey", "Start Survey"));
+                    Do(test, panel, "buttonStartSurvey", "Start Survey"));
                 Assert.Empty(UiTest.Field<GroupBox>(panel, "groupBoxSession").Controls);
                 Assert.Equal(3, ((SimGnssReceiver)test.Sensor).Files.Count);
             }
         }
 
-        // ---- Receiver files ----
-
         [Fact]
         public void FilesAreListedAndSortedByTheClickedColumn()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(FilesTab);
                 var list = UiTest.Field<ListView>(panel, "_listViewFiles");
                 test.Pump(() => list.Items.Count == 3);
                 Assert.Equal(new[] { "BASE0001.dat|05.03.2026 10:00:00|900", "PT0002.dat|24.12.2025 08:15:30|12000", "ROVER003.dat|10.01.2026 17:45:05|45" }, Rows(list));
 
-                Action<int> click = column => typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                Action<int> click = column => typeof(ListView).GetMethod("OnColumnClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(list, new object[] { new ColumnClickEventArgs(column) });
                 click(1);
                 Assert.Equal(new[] { "PT0002.dat", "ROVER003.dat", "BASE0001.dat" }, Names(list));
@@ -182,8 +176,7 @@ namespace SampleApp.Tests
         [Fact]
         public void DownloadWritesTheChosenFileIntoTheLocalDataFolder()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(FilesTab);
@@ -195,55 +188,49 @@ namespace SampleApp.Tests
                 string target = Path.Combine(new MyApplication().LocalDataFolder, "NEW0004.dat");
                 File.Delete(target);
 
-                Assert.Equal("Select the file to download.", Do(test, statuses, panel, "_buttonDownload", "Select the file to download."));
+                Assert.Equal("Select the file to download.", Do(test, panel, "_buttonDownload", "Select the file to download."));
 
                 list.Items.Cast<ListViewItem>().Single(i => i.Text == "NEW0004.dat").Selected = true;
-                Assert.Equal("Download file", Do(test, statuses, panel, "_buttonDownload", "Download file"));
+                Assert.Equal("Download file", Do(test, panel, "_buttonDownload", "Download file"));
                 Assert.Equal(receiver.Files.Last().Content.ToArray(), File.ReadAllBytes(target));
 
                 // A file the receiver no longer holds cannot be downloaded.
                 receiver.Files.RemoveAt(3);
-                Assert.Equal("Download file failed: The receiver holds no file named NEW0004.dat.", Do(test, statuses, panel, "_buttonDownload", "Download file"));
+                Assert.Equal("Download file failed: The receiver holds no file named NEW0004.dat.", Do(test, panel, "_buttonDownload", "Download file"));
             }
         }
-
-        // ---- Antenna ----
 
         [Fact]
         public void GetShowsTheAntennaIdsAndSetChangesTheExternalOne()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(AntennaTab);
                 var types = UiTest.Field<ComboBox>(panel, "comboBoxAntennaTypes");
                 Assert.Equal(new object[] { "Internal", "External" }, types.Items.Cast<object>().Select(t => (object)t.ToString()));
 
-                Assert.Equal("Get antenna", Do(test, statuses, panel, "buttonGet", "Get antenna"));
+                Assert.Equal("Get antenna", Do(test, panel, "buttonGet", "Get antenna"));
                 Assert.Equal(SimGnssReceiver.InternalAntennaId, UiTest.Field<NumericUpDown>(panel, "textBoxIdInternal").Value);
 
                 types.SelectedIndex = 1;
-                Assert.Equal("Get antenna", Do(test, statuses, panel, "buttonGet", "Get antenna"));
+                Assert.Equal("Get antenna", Do(test, panel, "buttonGet", "Get antenna"));
                 Assert.True(UiTest.Field<GroupBox>(panel, "groupBoxAntennaExternal").Visible);
                 var external = UiTest.Field<NumericUpDown>(panel, "textBoxIdExternal");
                 Assert.Equal(55, external.Value);
 
                 external.Value = 4711;
-                Assert.Equal("Set antenna", Do(test, statuses, panel, "buttonSet", "Set antenna"));
+                Assert.Equal("Set antenna", Do(test, panel, "buttonSet", "Set antenna"));
                 external.Value = 0;
-                Assert.Equal("Get antenna", Do(test, statuses, panel, "buttonGet", "Get antenna"));
+                Assert.Equal("Get antenna", Do(test, panel, "buttonGet", "Get antenna"));
                 Assert.Equal(4711, external.Value);
                 Assert.Equal(4711, ((SimGnssReceiver)test.Sensor).ExternalAntennaId);
             }
         }
 
-        // ---- Electronic bubble ----
-
         [Fact]
         public void StreamingShowsTheTiltUntilStoppedAndGetReadsItOnce()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(BubbleTab);
@@ -257,15 +244,15 @@ namespace SampleApp.Tests
                 receiver.TiltX = 0.02;
                 test.Pump(() => x.Text == Units.Angles.Format(0.02));
 
-                Assert.Equal("Stop streaming", Do(test, statuses, panel, "buttonStopLeveling", "Stop streaming"));
+                Assert.Equal("Stop streaming", Do(test, panel, "buttonStopLeveling", "Stop streaming"));
                 Assert.Equal("Stopped", UiTest.Field<TextBox>(panel, "textBoxStreamingState").Text);
                 receiver.TiltX = -0.01;
                 test.Pump(500);
                 Assert.Equal(Units.Angles.Format(0.02), x.Text);
 
-                Assert.Equal("Stop streaming failed: Tilt values are not streaming.", Do(test, statuses, panel, "buttonStopLeveling", "Stop streaming"));
+                Assert.Equal("Stop streaming failed: Tilt values are not streaming.", Do(test, panel, "buttonStopLeveling", "Stop streaming"));
 
-                Assert.Equal("Get tilt values", Do(test, statuses, panel, "buttonGetLeveling", "Get tilt values"));
+                Assert.Equal("Get tilt values", Do(test, panel, "buttonGetLeveling", "Get tilt values"));
                 Assert.Equal(Units.Angles.Format(-0.01), UiTest.Field<TextBox>(panel, "tbXManual").Text);
                 Assert.Equal(Units.Angles.Format(-0.004), UiTest.Field<TextBox>(panel, "tbYManual").Text);
             }
@@ -274,8 +261,7 @@ namespace SampleApp.Tests
         [Fact]
         public void CalibrationRunsFromZeroToHundredAndIsValidForTheHoursLimit()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(BubbleTab);
                 var state = UiTest.Field<TextBox>(panel, "tbTiltCalibrationState");
@@ -284,23 +270,23 @@ namespace SampleApp.Tests
                 UiTest.Field<NumericUpDown>(panel, "numericUpDownHoursLimit").Value = 6;
 
                 var progress = new List<int>();
-                statuses.Clear();
+                _statuses.Clear();
                 test.Click(panel, "buttonCalibrate");
                 test.Pump(() =>
                 {
                     progress.Add(bar.Value);
-                    return statuses.Contains("Run Tilt Calibration");
+                    return _statuses.Contains("Run Tilt Calibration");
                 });
                 Assert.Contains(progress, p => p > 0 && p < 100);
                 Assert.Equal(progress.Where(p => p > 0).OrderBy(p => p), progress.Where(p => p > 0));
                 Assert.Equal("Calibrated", state.Text);
                 Assert.Equal(0, bar.Value);
 
-                Assert.Equal("Get Calibration age", Do(test, statuses, panel, "button1", "Get Calibration age"));
+                Assert.Equal("Get Calibration age", Do(test, panel, "button1", "Get Calibration age"));
                 Assert.Equal("6", UiTest.Field<TextBox>(panel, "tbHoursLeft").Text);
 
                 // A valid calibration is kept unless the calibration is forced.
-                Assert.Equal("Run Tilt Calibration failed: The tilt calibration is still valid for 6 h; force the calibration to replace it.", Do(test, statuses, panel, "buttonCalibrate", "Run Tilt Calibration"));
+                Assert.Equal("Run Tilt Calibration failed: The tilt calibration is still valid for 6 h; force the calibration to replace it.", Do(test, panel, "buttonCalibrate", "Run Tilt Calibration"));
                 Assert.Equal("Calibrated", state.Text);
             }
         }
@@ -308,55 +294,48 @@ namespace SampleApp.Tests
         [Fact]
         public void CancelStopsACalibrationUnderWayAndLeavesNoValidCalibration()
         {
-            List<string> statuses;
-            using (UiTest test = Connected(out statuses))
+            using (UiTest test = Connected())
             {
                 Control panel = test.Panel<Control>(BubbleTab);
                 var state = UiTest.Field<TextBox>(panel, "tbTiltCalibrationState");
 
-                Assert.Equal("Cancel Tilt Calibration failed: No tilt calibration is running.", Do(test, statuses, panel, "buttonCancelCalibration", "Cancel Tilt Calibration"));
+                Assert.Equal("Cancel Tilt Calibration failed: No tilt calibration is running.", Do(test, panel, "buttonCancelCalibration", "Cancel Tilt Calibration"));
 
                 UiTest.Field<CheckBox>(panel, "checkBoxForceCalib").Checked = true;
                 test.Click(panel, "buttonCalibrate");
                 test.Pump(() => state.Text == "Calibrating" && UiTest.Field<ProgressBar>(panel, "calibProgressBar").Value >= 20);
-                Assert.Equal("Cancel Tilt Calibration", Do(test, statuses, panel, "buttonCancelCalibration", "Cancel Tilt Calibration"));
-                Assert.Contains("Run Tilt Calibration failed: The tilt calibration was cancelled.", statuses);
+                Assert.Equal("Cancel Tilt Calibration", Do(test, panel, "buttonCancelCalibration", "Cancel Tilt Calibration"));
+                Assert.Contains("Run Tilt Calibration failed: The tilt calibration was cancelled.", _statuses);
                 Assert.Equal("Canceled", state.Text);
                 test.Pump(1500);
                 Assert.Equal("Canceled", state.Text);
                 Assert.Equal(0, UiTest.Field<ProgressBar>(panel, "calibProgressBar").Value);
 
-                Assert.Equal("Get Calibration age", Do(test, statuses, panel, "button1", "Get Calibration age"));
+                Assert.Equal("Get Calibration age", Do(test, panel, "button1", "Get Calibration age"));
                 Assert.Equal("0", UiTest.Field<TextBox>(panel, "tbHoursLeft").Text);
             }
         }
 
-        /// <summary>
-        /// Connects the receiver. Other panels report their own operations at any time (the RTK
-        /// panel starts a survey when it is built), so the status texts are collected as they are
-        /// shown rather than read once.
-        /// </summary>
-        private static UiTest Connected(out List<string> statuses)
+        /// <summary>Connects the receiver, collecting the status texts: other panels (RTK) report theirs at any time.</summary>
+        private UiTest Connected()
         {
             var test = new UiTest();
-            var shown = new List<string>();
             var label = UiTest.Field<ToolStripStatusLabel>(test.Form, "_statusLabel");
-            label.TextChanged += (s, e) => shown.Add(label.Text);
+            label.TextChanged += (s, e) => _statuses.Add(label.Text);
             test.ChooseDriver(UiTest.GnssReceiver);
             test.Connect("localhost", "5000");
             test.Pump(() => test.Sensor.ConnectionSettings != null);
-            statuses = shown;
             return test;
         }
 
         /// <summary>Clicks the button and returns the outcome of the operation that the status strip shows.</summary>
-        private static string Do(UiTest test, List<string> statuses, Control owner, string button, string operation)
+        private string Do(UiTest test, Control owner, string button, string operation)
         {
-            statuses.Clear();
+            _statuses.Clear();
             test.Click(owner, button);
             Func<string, bool> outcome = t => t == operation || t.StartsWith(operation + " failed: ");
-            test.Pump(() => statuses.Any(outcome));
-            return statuses.Last(outcome);
+            test.Pump(() => _statuses.Any(outcome));
+            return _statuses.Last(outcome);
         }
 
         private static void Fill(Control panel, SurveyLogSessionType type, int interval, string name, string code, decimal height)
