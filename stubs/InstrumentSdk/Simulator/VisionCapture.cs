@@ -12,11 +12,11 @@ namespace InstrumentSdk.Simulator
     {
         private readonly Dictionary<ImagePropertyType, object> _properties;
 
-        public SimImageCapture(CaptureType captureType, DateTime timeStamp, MemoryStream stream, int width, int height, Dictionary<ImagePropertyType, object> properties)
+        public SimImageCapture(CaptureType captureType, DateTime timeStamp, byte[] jpeg, int width, int height, Dictionary<ImagePropertyType, object> properties)
         {
             CaptureType = captureType;
             TimeStamp = timeStamp;
-            Stream = stream;
+            Jpeg = jpeg;
             Width = width;
             Height = height;
             _properties = properties;
@@ -26,7 +26,17 @@ namespace InstrumentSdk.Simulator
 
         public DateTime TimeStamp { get; private set; }
 
-        public Stream Stream { get; private set; }
+        /// <summary>The encoded picture, or null without one.</summary>
+        public byte[] Jpeg { get; private set; }
+
+        /// <summary>
+        /// A new stream over the picture on each call, so that every reader (e.g. each display of
+        /// a video frame) decodes it from its start.
+        /// </summary>
+        public Stream Stream
+        {
+            get { return Jpeg == null ? null : new MemoryStream(Jpeg, false); }
+        }
 
         public int Width { get; private set; }
 

@@ -231,7 +231,7 @@ namespace InstrumentSdk.Simulator
         {
             if (double.IsNaN(value) || value < minimum || value > maximum)
             {
-                throw new ArgumentOutOfRangeException("parameters", value, string.Format("{0} must be between {1} and {2}.", name, minimum, maximum));
+                throw new ArgumentException(string.Format("{0} must be between {1} and {2}.", name, minimum, maximum));
             }
 
             return value;
@@ -241,7 +241,7 @@ namespace InstrumentSdk.Simulator
         {
             if (double.IsNaN(value) || value <= 0 || value > maximum)
             {
-                throw new ArgumentOutOfRangeException("parameters", value, string.Format("{0} must be above 0 and at most {1}.", name, maximum));
+                throw new ArgumentException(string.Format("{0} must be above 0 and at most {1}.", name, maximum));
             }
 
             return value;

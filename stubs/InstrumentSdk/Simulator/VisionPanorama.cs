@@ -19,12 +19,21 @@ namespace InstrumentSdk.Simulator
 
         private readonly SimTotalStation _station;
         private readonly SimCamera _camera;
-        private bool _running;
+        private SimAsyncResult _running;
+        private IDisposable _timer;
 
         public SimCameraPanorama(SimTotalStation station, SimCamera camera)
         {
             _station = station;
             _camera = camera;
+
+            station.ConnectionStateChanged += (sender, e) =>
+            {
+                if (station.ConnectionSettings == null && _running != null)
+                {
+                    Finish().Fail(new InvalidOperationException("The instrument was disconnected during the panorama."));
+                }
+            };
         }
 
         public IAsyncResult BeginCapturePanorama(IEnumerable<ICaptureParameter> parameters, Action<IImageCapture> imageCaptured, AsyncCallback callback, object state)
@@ -36,7 +45,7 @@ namespace InstrumentSdk.Simulator
                 SimCaptureSettings settings;
                 try
                 {
-                    if (_running)
+                    if (_running != null)
                     {
                         throw new InvalidOperationException("A panorama is already being taken.");
                     }
@@ -49,25 +58,17 @@ namespace InstrumentSdk.Simulator
                     return;
                 }
 
-                _running = true;
+                _running = asyncResult;
                 double start = _station.HorizontalAngle;
                 double fieldOfView = SimPicture.HorizontalFieldOfView(_camera, settings);
                 int count = (int)Math.Ceiling(2 * Math.PI / (fieldOfView * (1 - Overlap)));
                 double step = 2 * Math.PI / count;
                 int taken = 0;
-                IDisposable timer = null;
-                timer = _station.Every(StepMs, () =>
+                _timer = _station.Every(StepMs, () =>
                 {
-                    if (!_running || taken == count)
+                    // A tick may still be queued after the panorama has ended.
+                    if (_running != asyncResult)
                     {
-                        return;
-                    }
-
-                    if (_station.ConnectionSettings == null)
-                    {
-                        timer.Dispose();
-                        _running = false;
-                        asyncResult.Fail(new InvalidOperationException("The instrument was disconnected during the panorama."));
                         return;
                     }
 
@@ -76,10 +77,8 @@ namespace InstrumentSdk.Simulator
                     taken++;
                     if (taken == count)
                     {
-                        timer.Dispose();
                         _station.HorizontalAngle = start;
-                        _running = false;
-                        asyncResult.Complete(new SimUniqueIdCapture(Guid.NewGuid()));
+                        Finish().Complete(new SimUniqueIdCapture(Guid.NewGuid()));
                     }
 
                     if (imageCaptured != null)
@@ -94,6 +93,15 @@ namespace InstrumentSdk.Simulator
         public IUniqueIdCapture EndCapturePanorama(IAsyncResult asyncResult)
         {
             return SimAsyncResult.End<IUniqueIdCapture>(asyncResult);
+        }
+
+        /// <summary>Ends the running panorama and returns its result, to be completed or failed.</summary>
+        private SimAsyncResult Finish()
+        {
+            SimAsyncResult running = _running;
+            _running = null;
+            _timer.Dispose();
+            return running;
         }
     }
 }

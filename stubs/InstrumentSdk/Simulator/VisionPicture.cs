@@ -95,8 +95,8 @@ namespace InstrumentSdk.Simulator
             }
 
             properties.Add(ImagePropertyType.JpegSettings, new SimJpegSettings { Quality = settings.JpegQuality });
-            MemoryStream stream = Draw(camera, settings, focal, viewH, viewV, faceTwo, horizontalAngle, verticalAngle, time);
-            return new SimImageCapture(CaptureType.Image, time, stream, settings.Width, settings.Height, properties);
+            byte[] jpeg = Draw(camera, settings, focal, viewH, viewV, faceTwo, horizontalAngle, verticalAngle, time);
+            return new SimImageCapture(CaptureType.Image, time, jpeg, settings.Width, settings.Height, properties);
         }
 
         /// <summary>The focal length in sensor pixels.</summary>
@@ -105,7 +105,7 @@ namespace InstrumentSdk.Simulator
             return camera.FocalLength / camera.PixelSize * settings.OpticalZoom;
         }
 
-        private static MemoryStream Draw(SimCamera camera, SimCaptureSettings settings, double focal, double viewH, double viewV, bool faceTwo,
+        private static byte[] Draw(SimCamera camera, SimCaptureSettings settings, double focal, double viewH, double viewV, bool faceTwo,
             double horizontalAngle, double verticalAngle, DateTime time)
         {
             int width = settings.Width;
@@ -174,12 +174,13 @@ namespace InstrumentSdk.Simulator
                     graphics.DrawString(text, font, Brushes.White, 2, 2);
                 }
 
-                var stream = new MemoryStream();
-                var quality = new EncoderParameters(1);
-                quality.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Math.Round(settings.JpegQuality * 100));
-                picture.Save(stream, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), quality);
-                stream.Position = 0;
-                return stream;
+                using (var stream = new MemoryStream())
+                {
+                    var quality = new EncoderParameters(1);
+                    quality.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Math.Round(settings.JpegQuality * 100));
+                    picture.Save(stream, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), quality);
+                    return stream.ToArray();
+                }
             }
         }
 

@@ -23,6 +23,15 @@ namespace InstrumentSdk.Simulator
         {
             _station = station;
             _camera = camera;
+
+            // A disconnected instrument stops its video.
+            station.ConnectionStateChanged += (sender, e) =>
+            {
+                if (station.ConnectionSettings == null)
+                {
+                    Halt();
+                }
+            };
         }
 
         public event EventHandler<VideoStreamingUpdateEventArgs> VideoUpdate;
@@ -135,17 +144,10 @@ namespace InstrumentSdk.Simulator
                 return;
             }
 
-            // A disconnected instrument stops its video.
-            if (_station.ConnectionSettings == null)
-            {
-                Halt();
-                return;
-            }
-
             SimImageCapture frame = _camera.TakePicture(_settings);
             if (_stream != null)
             {
-                ((MemoryStream)frame.Stream).WriteTo(_stream);
+                _stream.Write(frame.Jpeg, 0, frame.Jpeg.Length);
                 _stream.Flush();
             }
 
