@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Windows.Forms;
 using Trimble.Ssi.Interfaces.Power;
 
 namespace Trimble.Ssi.SampleApp.Controls.PowerSources
@@ -7,98 +6,17 @@ namespace Trimble.Ssi.SampleApp.Controls.PowerSources
     /// <summary>
     /// Shows an internal battery: its charge level and whether it is charging.
     /// </summary>
-    internal class InternalBatteryControl : PowerSourceControl
+    internal class InternalBatteryControl : PowerSourceValuesControl
     {
-        private GroupBox _groupBox;
-        private Label _labelChargeLevel;
-        private TextBox _textBoxChargeLevel;
-        private Label _labelCharging;
-        private TextBox _textBoxCharging;
-
         public InternalBatteryControl(IInternalBattery powerSource)
-            : base(powerSource)
+            : base(powerSource, "Charge level:", "Charging:")
         {
-            InitializeComponent();
         }
 
-        private IInternalBattery Source
-        {
-            get { return (IInternalBattery)PowerSource; }
-        }
-
-        /// <summary>
-        /// Reads the values from the power source each time it is called; the group title is the
-        /// source's name.
-        /// </summary>
         public override void UpdateControls()
         {
-            _groupBox.Text = Source.Name;
-            _textBoxChargeLevel.Text = Source.ChargeLevel.ToString(CultureInfo.InvariantCulture) + " %";
-            _textBoxCharging.Text = Source.IsCharging ? "Yes" : "No";
-        }
-
-        private void InitializeComponent()
-        {
-            this._groupBox = new System.Windows.Forms.GroupBox();
-            this._labelChargeLevel = new System.Windows.Forms.Label();
-            this._textBoxChargeLevel = new System.Windows.Forms.TextBox();
-            this._labelCharging = new System.Windows.Forms.Label();
-            this._textBoxCharging = new System.Windows.Forms.TextBox();
-            this._groupBox.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // _labelChargeLevel
-            // 
-            this._labelChargeLevel.AutoSize = true;
-            this._labelChargeLevel.Location = new System.Drawing.Point(6, 25);
-            this._labelChargeLevel.Name = "_labelChargeLevel";
-            this._labelChargeLevel.TabIndex = 0;
-            this._labelChargeLevel.Text = "Charge level:";
-            // 
-            // _textBoxChargeLevel
-            // 
-            this._textBoxChargeLevel.Location = new System.Drawing.Point(90, 22);
-            this._textBoxChargeLevel.Name = "_textBoxChargeLevel";
-            this._textBoxChargeLevel.ReadOnly = true;
-            this._textBoxChargeLevel.Size = new System.Drawing.Size(90, 20);
-            this._textBoxChargeLevel.TabIndex = 1;
-            // 
-            // _labelCharging
-            // 
-            this._labelCharging.AutoSize = true;
-            this._labelCharging.Location = new System.Drawing.Point(6, 51);
-            this._labelCharging.Name = "_labelCharging";
-            this._labelCharging.TabIndex = 2;
-            this._labelCharging.Text = "Charging:";
-            // 
-            // _textBoxCharging
-            // 
-            this._textBoxCharging.Location = new System.Drawing.Point(90, 48);
-            this._textBoxCharging.Name = "_textBoxCharging";
-            this._textBoxCharging.ReadOnly = true;
-            this._textBoxCharging.Size = new System.Drawing.Size(90, 20);
-            this._textBoxCharging.TabIndex = 3;
-            // 
-            // _groupBox
-            // 
-            this._groupBox.Controls.Add(this._labelChargeLevel);
-            this._groupBox.Controls.Add(this._textBoxChargeLevel);
-            this._groupBox.Controls.Add(this._labelCharging);
-            this._groupBox.Controls.Add(this._textBoxCharging);
-            this._groupBox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this._groupBox.Name = "_groupBox";
-            this._groupBox.TabStop = false;
-            // 
-            // InternalBatteryControl
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this._groupBox);
-            this.Name = "InternalBatteryControl";
-            this.Size = new System.Drawing.Size(195, 82);
-            this._groupBox.ResumeLayout(false);
-            this._groupBox.PerformLayout();
-            this.ResumeLayout(false);
+            var source = (IInternalBattery)PowerSource;
+            ShowValues(source.ChargeLevel.ToString(CultureInfo.InvariantCulture) + " %", source.IsCharging ? "Yes" : "No");
         }
     }
 }

@@ -28,7 +28,7 @@ namespace SampleApp.Tests
                 }, Rows(panel, "listViewSensorProperties"));
             }
 
-            using (UiTest test = ConnectedReceiver())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 var panel = test.Panel<UCSensorProperties>("ISsiSensorProperties");
                 List<string> rows = Rows(panel, "listViewSensorProperties");
@@ -65,7 +65,7 @@ namespace SampleApp.Tests
         [Fact]
         public void ServiceInfoOfTheReceiverHasNoLaserRows()
         {
-            using (UiTest test = ConnectedReceiver())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 var panel = test.Panel<UCServiceInfo>("ISsiServiceInfo");
                 Assert.Equal(new[] { "Next Service Date", "Runtime Left", "Runtime", "Is Service Required" },
@@ -201,19 +201,6 @@ namespace SampleApp.Tests
                 test.Click(panel, "_buttonGet");
                 Assert.Equal("3/17", channel.Text + "/" + networkId.Text);
             }
-        }
-
-        /// <summary>
-        /// Connects the GNSS receiver and waits for its tabs rather than for the connect status,
-        /// which the receiver's RTK panel may overwrite at once (it starts a survey when built).
-        /// </summary>
-        private static UiTest ConnectedReceiver()
-        {
-            var test = new UiTest();
-            test.ChooseDriver(UiTest.GnssReceiver);
-            test.Connect("localhost", "5000");
-            test.Pump(() => test.Sensor.ConnectionSettings != null && test.HasTab("ISsiSensorProperties"));
-            return test;
         }
 
         private static List<string> Rows(Control panel, string listViewField)

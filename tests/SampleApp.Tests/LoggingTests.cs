@@ -23,12 +23,11 @@ namespace SampleApp.Tests
         private const string BubbleTab = "ISsiElectronicBubbleBeta";
 
         /// <summary>The status texts shown since the last operation began.</summary>
-        private readonly List<string> _statuses = new List<string>();
 
         [Fact]
         public void StartSurveyLogsWithTheGivenParametersAndEndSurveyLeavesTheGrownFile()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(DataLogTab);
@@ -67,7 +66,7 @@ namespace SampleApp.Tests
         [Fact]
         public void ParameterBoxesFollowTheSessionTypeAndEachTypeGetsItsSessionPanel()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 var types = UiTest.Field<ComboBox>(panel, "comboBoxSessionTypes");
@@ -106,7 +105,7 @@ namespace SampleApp.Tests
         [Fact]
         public void ADurationSessionCompletesByItselfAndAFutureStartWaits()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 Fill(panel, SurveyLogSessionType.StaticMeasurementForDuration, interval: 1, name: "D", code: "", height: 0m);
@@ -135,7 +134,7 @@ namespace SampleApp.Tests
         [Fact]
         public void TheReceiverRefusesAZeroIntervalAndTooShortADuration()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(DataLogTab);
                 Fill(panel, SurveyLogSessionType.KinematicMeasurement, interval: 0, name: "", code: "", height: 0m);
@@ -153,7 +152,7 @@ namespace SampleApp.Tests
         [Fact]
         public void FilesAreListedAndSortedByTheClickedColumn()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(FilesTab);
                 var list = UiTest.Field<ListView>(panel, "_listViewFiles");
@@ -176,7 +175,7 @@ namespace SampleApp.Tests
         [Fact]
         public void DownloadWritesTheChosenFileIntoTheLocalDataFolder()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(FilesTab);
@@ -203,7 +202,7 @@ namespace SampleApp.Tests
         [Fact]
         public void GetShowsTheAntennaIdsAndSetChangesTheExternalOne()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(AntennaTab);
                 var types = UiTest.Field<ComboBox>(panel, "comboBoxAntennaTypes");
@@ -230,7 +229,7 @@ namespace SampleApp.Tests
         [Fact]
         public void StreamingShowsTheTiltUntilStoppedAndGetReadsItOnce()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 var receiver = (SimGnssReceiver)test.Sensor;
                 Control panel = test.Panel<Control>(BubbleTab);
@@ -261,7 +260,7 @@ namespace SampleApp.Tests
         [Fact]
         public void CalibrationRunsFromZeroToHundredAndIsValidForTheHoursLimit()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(BubbleTab);
                 var state = UiTest.Field<TextBox>(panel, "tbTiltCalibrationState");
@@ -270,12 +269,12 @@ namespace SampleApp.Tests
                 UiTest.Field<NumericUpDown>(panel, "numericUpDownHoursLimit").Value = 6;
 
                 var progress = new List<int>();
-                _statuses.Clear();
+                test.Statuses.Clear();
                 test.Click(panel, "buttonCalibrate");
                 test.Pump(() =>
                 {
                     progress.Add(bar.Value);
-                    return _statuses.Contains("Run Tilt Calibration");
+                    return test.Statuses.Contains("Run Tilt Calibration");
                 });
                 Assert.Contains(progress, p => p > 0 && p < 100);
                 Assert.Equal(progress.Where(p => p > 0).OrderBy(p => p), progress.Where(p => p > 0));
@@ -294,7 +293,7 @@ namespace SampleApp.Tests
         [Fact]
         public void CancelStopsACalibrationUnderWayAndLeavesNoValidCalibration()
         {
-            using (UiTest test = Connected())
+            using (UiTest test = UiTest.Connected(UiTest.GnssReceiver))
             {
                 Control panel = test.Panel<Control>(BubbleTab);
                 var state = UiTest.Field<TextBox>(panel, "tbTiltCalibrationState");
@@ -305,7 +304,7 @@ namespace SampleApp.Tests
                 test.Click(panel, "buttonCalibrate");
                 test.Pump(() => state.Text == "Calibrating" && UiTest.Field<ProgressBar>(panel, "calibProgressBar").Value >= 20);
                 Assert.Equal("Cancel Tilt Calibration", Do(test, panel, "buttonCancelCalibration", "Cancel Tilt Calibration"));
-                Assert.Contains("Run Tilt Calibration failed: The tilt calibration was cancelled.", _statuses);
+                Assert.Contains("Run Tilt Calibration failed: The tilt calibration was cancelled.", test.Statuses);
                 Assert.Equal("Canceled", state.Text);
                 test.Pump(1500);
                 Assert.Equal("Canceled", state.Text);
@@ -316,26 +315,14 @@ namespace SampleApp.Tests
             }
         }
 
-        /// <summary>Connects the receiver, collecting the status texts: other panels (RTK) report theirs at any time.</summary>
-        private UiTest Connected()
-        {
-            var test = new UiTest();
-            var label = UiTest.Field<ToolStripStatusLabel>(test.Form, "_statusLabel");
-            label.TextChanged += (s, e) => _statuses.Add(label.Text);
-            test.ChooseDriver(UiTest.GnssReceiver);
-            test.Connect("localhost", "5000");
-            test.Pump(() => test.Sensor.ConnectionSettings != null);
-            return test;
-        }
-
         /// <summary>Clicks the button and returns the outcome of the operation that the status strip shows.</summary>
-        private string Do(UiTest test, Control owner, string button, string operation)
+        private static string Do(UiTest test, Control owner, string button, string operation)
         {
-            _statuses.Clear();
+            test.Statuses.Clear();
             test.Click(owner, button);
             Func<string, bool> outcome = t => t == operation || t.StartsWith(operation + " failed: ");
-            test.Pump(() => _statuses.Any(outcome));
-            return _statuses.Last(outcome);
+            test.Pump(() => test.Statuses.Any(outcome));
+            return test.Statuses.Last(outcome);
         }
 
         private static void Fill(Control panel, SurveyLogSessionType type, int interval, string name, string code, decimal height)

@@ -39,7 +39,7 @@ namespace SampleApp.Tests
         {
             using (UiTest test = UiTest.Connected(UiTest.TotalStation))
             {
-                var statuses = RecordStatuses(test);
+                var statuses = test.Statuses;
                 var servo = test.Panel<Control>(Servo);
                 SetText(servo, "_tbHAngle", "90");
                 UiTest.Field<CheckBox>(servo, "checkBoxSpeed").Checked = true;
@@ -334,13 +334,6 @@ namespace SampleApp.Tests
         private static double Degrees(string text)
         {
             return double.Parse(text.TrimEnd('°'), System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        private static List<string> RecordStatuses(UiTest test)
-        {
-            var statuses = new List<string>();
-            UiTest.Field<ToolStripStatusLabel>(test.Form, "_statusLabel").TextChanged += (s, e) => statuses.Add(test.StatusText);
-            return statuses;
         }
 
         /// <summary>Reads the idle angles once through their panel's Get.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -29,8 +30,13 @@ namespace SampleApp.Tests
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form = new MainForm(new MyApplication());
+            var label = Field<ToolStripStatusLabel>(Form, "_statusLabel");
+            label.TextChanged += (s, e) => Statuses.Add(label.Text);
             Form.Show();
         }
+
+        /// <summary>Every text the status strip has shown, in order: panels report at any time.</summary>
+        public List<string> Statuses { get; } = new List<string>();
 
         public MainForm Form { get; private set; }
 
