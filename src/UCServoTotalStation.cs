@@ -419,9 +419,16 @@ namespace Trimble.Ssi.SampleApp.Controls
         return;
       }
 
-      // This is an iterator, so nothing in it runs here. The features are created and their text
-      // parsed only when the settings enumerate them.
-      IEnumerable<ITurnToFeature> features = CreateFeaturesFromUI();
+      List<ITurnToFeature> features;
+      try
+      {
+        features = CreateFeaturesFromUI().ToList();
+      }
+      catch (FormatException exception)
+      {
+        MessageBox.Show(exception.Message, "Error while parsing parameter values.");
+        return;
+      }
 
       _Status.SetOperationBegin("Turning instrument");
       _Interface.BeginTurnTo(new TurnToSettings(parameter, features), TurnToCompleted);

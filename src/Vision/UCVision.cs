@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Trimble.Ssi.Components.Controls;
 using Trimble.Ssi.Interfaces.Vision;
@@ -202,7 +203,7 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
             #region Dispose existing ones
 
             // Dispose of all actions before initializing new ones
-            foreach (TabPage page in _tcActions.TabPages)
+            foreach (TabPage page in _tcActions.TabPages.Cast<TabPage>().ToList())
             {
                 // Controls are disposed before their page so that nothing from the previous
                 // camera's actions is left alive once the pages are cleared.

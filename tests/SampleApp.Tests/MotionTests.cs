@@ -62,7 +62,7 @@ namespace SampleApp.Tests
         }
 
         [Fact]
-        public void AnAngleOutOfRangeIsRefusedByTheParameterAndNothingTurns()
+        public void AnAngleOutOfRangeOrFeatureTextThatDoesNotParseIsRefusedAndNothingTurns()
         {
             using (UiTest test = UiTest.Connected(UiTest.TotalStation))
             {
@@ -76,6 +76,20 @@ namespace SampleApp.Tests
                 Assert.Contains("The angle must be from 0 to below 2 pi radians.", message);
                 test.Pump(300);
                 Assert.Equal("Idle", UiTest.Field<TextBox>(servo, "textBoxTurnToState").Text);
+                Assert.Equal(new[] { "0.0000°", "90.0000°" }, GetIdleAngles(test));
+
+                test.Panel<Control>(Servo);
+                SetText(servo, "_tbHAngle", "45");
+                SetText(servo, "_tbVAngle", "80");
+                UiTest.Field<CheckBox>(servo, "checkBoxSpeed").Checked = true;
+                SetText(servo, "_tbSpeed", "fast");
+                message = null;
+                test.OnModal<Form>(box => { message = box.Text + ": " + UiTest.Field<string>(box, "msgbox_text"); box.Close(); });
+                test.Click(servo, "_btnTurnTo");
+                Assert.Equal("Error while parsing parameter values.: 'fast' is not a valid value.", message);
+                test.Pump(300);
+                Assert.DoesNotContain("Turning instrument in progress", test.Statuses);
+                Assert.True(test.Form.Visible);
                 Assert.Equal(new[] { "0.0000°", "90.0000°" }, GetIdleAngles(test));
             }
         }

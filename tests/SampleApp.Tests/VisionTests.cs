@@ -131,6 +131,26 @@ namespace SampleApp.Tests
         }
 
         [Fact]
+        public void SwitchingCameraWhileVideoRunsDisposesEveryOldPageAndNoFrameFollows()
+        {
+            using (UiTest test = UiTest.Connected(UiTest.TotalStation))
+            {
+                UCVision vision = Vision(test, Telescope);
+                var video = Action<UCActionVideo>(test, vision, "Video");
+                test.Click(video, "_btnStart");
+                test.Pump(() => test.StatusText == "Start video" && Picture(vision) != null);
+                var old = UiTest.Field<TabControl>(vision, "_tcActions").TabPages.Cast<TabPage>()
+                    .SelectMany(p => new Control[] { p }.Concat(p.Controls.Cast<Control>())).ToList();
+
+                UiTest.Field<ComboBox>(vision, "_cbCameraIds").SelectedIndex = 0;
+                Assert.Equal(4, old.Count);
+                Assert.All(old, c => Assert.True(c.IsDisposed));
+                test.Pump(1500);
+                Assert.Null(Picture(vision));
+            }
+        }
+
+        [Fact]
         public void StopOrChangeWithNoVideoRunningFailsInRed()
         {
             using (UiTest test = UiTest.Connected(UiTest.TotalStation))
