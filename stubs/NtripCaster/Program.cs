@@ -12,6 +12,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using InstrumentSdk.Simulator;
 
 namespace NtripCaster
 {
@@ -210,34 +211,15 @@ namespace NtripCaster
         public static byte[] Frame(byte[] message)
         {
             var frame = new byte[message.Length + 6];
-            frame[0] = 0xD3;
+            frame[0] = Rtcm3Frame.Preamble;
             frame[1] = (byte)((message.Length >> 8) & 0x03);
             frame[2] = (byte)(message.Length & 0xFF);
             message.CopyTo(frame, 3);
-            int crc = Crc24Q(frame, message.Length + 3);
+            int crc = Rtcm3Frame.Crc24Q(frame, message.Length + 3);
             frame[message.Length + 3] = (byte)(crc >> 16);
             frame[message.Length + 4] = (byte)(crc >> 8);
             frame[message.Length + 5] = (byte)crc;
             return frame;
-        }
-
-        private static int Crc24Q(byte[] data, int count)
-        {
-            int crc = 0;
-            for (int i = 0; i < count; i++)
-            {
-                crc ^= data[i] << 16;
-                for (int bit = 0; bit < 8; bit++)
-                {
-                    crc <<= 1;
-                    if ((crc & 0x1000000) != 0)
-                    {
-                        crc ^= 0x1864CFB;
-                    }
-                }
-            }
-
-            return crc & 0xFFFFFF;
         }
 
         private static double Parse(string text)

@@ -145,11 +145,8 @@ namespace SampleApp.Tests
         {
             using (UiTest test = ConnectedGnss())
             {
-                var panel = test.Panel<Control>("ISsiRTKSurvey");
-                var settings = UiTest.Field<RtkConnectionSettingsControl>(panel, "connectionSettingsControl");
+                var settings = EndedRtkSettings(test);
                 TextBox state = UiTest.Field<TextBox>(settings, "textBoxSurveyState");
-                test.Click(settings, "buttonEndSurvey");
-                test.Pump(() => test.StatusText == "RTK Survey end");
 
                 var frequency = (NumericUpDown)UiTest.Field<Panel>(settings, "panelLinkParameter").Controls.Find("numericUpDownFrequency", true)[0];
                 frequency.Value = 440.5m;
@@ -173,11 +170,8 @@ namespace SampleApp.Tests
         {
             using (UiTest test = ConnectedGnss())
             {
-                var panel = test.Panel<Control>("ISsiRTKSurvey");
-                var settings = UiTest.Field<RtkConnectionSettingsControl>(panel, "connectionSettingsControl");
+                var settings = EndedRtkSettings(test);
                 TextBox state = UiTest.Field<TextBox>(settings, "textBoxSurveyState");
-                test.Click(settings, "buttonEndSurvey");
-                test.Pump(() => test.StatusText == "RTK Survey end");
 
                 UiTest.Field<ComboBox>(settings, "comboBoxLinkParameterTypes").SelectedItem = LinkParameterType.Internet;
                 Assert.Equal(CorrectionDataSourceType.NTRIP, UiTest.Field<ComboBox>(settings, "comboBoxCorrectionDataSourceType").SelectedItem);
@@ -325,6 +319,15 @@ namespace SampleApp.Tests
             UiTest test = UiTest.Connected(UiTest.GnssReceiver);
             test.Pump(() => test.StatusText == "RTK Survey start", 10000);
             return test;
+        }
+
+        /// <summary>The RTK panel's connection settings, once the survey the panel started as it was built has ended.</summary>
+        private static RtkConnectionSettingsControl EndedRtkSettings(UiTest test)
+        {
+            var settings = UiTest.Field<RtkConnectionSettingsControl>(test.Panel<Control>("ISsiRTKSurvey"), "connectionSettingsControl");
+            test.Click(settings, "buttonEndSurvey");
+            test.Pump(() => test.StatusText == "RTK Survey end");
+            return settings;
         }
 
         private static ListView Grid(UiTest test)

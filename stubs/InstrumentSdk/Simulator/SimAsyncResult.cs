@@ -119,7 +119,8 @@ namespace InstrumentSdk.Simulator
             }
         }
 
-        private void Finish(object result, Exception error)
+        /// <summary>Fails with the error if there is one, else completes with the result.</summary>
+        public void Finish(object result, Exception error)
         {
             if (IsCompleted)
             {

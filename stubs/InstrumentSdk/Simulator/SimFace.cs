@@ -29,17 +29,7 @@ namespace InstrumentSdk.Simulator
                                    SimTotalStation.NormalizeAngle(2 * Math.PI - _station.VerticalAngle),
                                    SimTotalStation.MaxTurnSpeed,
                                    SimTotalStation.MaxTurnSpeed,
-                                   error =>
-                                   {
-                                       if (error != null)
-                                       {
-                                           asyncResult.Fail(error);
-                                       }
-                                       else
-                                       {
-                                           asyncResult.Complete(null);
-                                       }
-                                   });
+                                   error => asyncResult.Finish(null, error));
             }
             catch (Exception ex)
             {

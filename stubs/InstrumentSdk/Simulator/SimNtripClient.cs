@@ -57,7 +57,7 @@ namespace InstrumentSdk.Simulator
                     return;
                 }
 
-                if (b != SimRtcm.Preamble)
+                if (b != Rtcm3Frame.Preamble)
                 {
                     continue;
                 }
@@ -79,7 +79,7 @@ namespace InstrumentSdk.Simulator
                 frame[0] = (byte)b;
                 header.CopyTo(frame, 1);
                 rest.CopyTo(frame, 3);
-                if (SimRtcm.Crc24Q(frame, 3 + length) == ((rest[length] << 16) | (rest[length + 1] << 8) | rest[length + 2]))
+                if (Rtcm3Frame.Crc24Q(frame, 3 + length) == ((rest[length] << 16) | (rest[length + 1] << 8) | rest[length + 2]))
                 {
                     var message = new byte[length];
                     Array.Copy(rest, message, length);

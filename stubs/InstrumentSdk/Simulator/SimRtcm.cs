@@ -1,5 +1,5 @@
-// Stand-in for the instrument SDK: what the simulated receiver reads from RTCM 3 corrections, the
-// frame check and the reference station of messages 1005 and 1006 (ECEF position, antenna height).
+// Stand-in for the instrument SDK: what the simulated receiver reads from RTCM 3 corrections: the
+// reference station of messages 1005 and 1006 (ECEF position, antenna height).
 using System;
 using Trimble.Ssi.Interfaces.Gnss;
 using Trimble.Ssi.Interfaces.Gnss.Rtk;
@@ -8,30 +8,8 @@ namespace InstrumentSdk.Simulator
 {
     internal static class SimRtcm
     {
-        public const int Preamble = 0xD3;
-
         private const double A = 6378137.0;
         private const double F = 1 / 298.257223563;
-
-        /// <summary>The CRC-24Q of the first count bytes.</summary>
-        public static int Crc24Q(byte[] data, int count)
-        {
-            int crc = 0;
-            for (int i = 0; i < count; i++)
-            {
-                crc ^= data[i] << 16;
-                for (int bit = 0; bit < 8; bit++)
-                {
-                    crc <<= 1;
-                    if ((crc & 0x1000000) != 0)
-                    {
-                        crc ^= 0x1864CFB;
-                    }
-                }
-            }
-
-            return crc & 0xFFFFFF;
-        }
 
         /// <summary>The reference station of a 1005/1006 message, named after the mount point; null for other messages.</summary>
         public static ReferenceStation DecodeStation(byte[] message, string name)

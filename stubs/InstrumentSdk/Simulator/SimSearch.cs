@@ -42,17 +42,7 @@ namespace InstrumentSdk.Simulator
                                    prism.VerticalAngle,
                                    SimTotalStation.MaxTurnSpeed,
                                    SimTotalStation.MaxTurnSpeed,
-                                   error =>
-                                   {
-                                       if (error != null)
-                                       {
-                                           asyncResult.Fail(error);
-                                       }
-                                       else
-                                       {
-                                           asyncResult.Complete(new SphericalAngles(prism.HorizontalAngle, prism.VerticalAngle));
-                                       }
-                                   });
+                                   error => asyncResult.Finish(new SphericalAngles(prism.HorizontalAngle, prism.VerticalAngle), error));
             }
             catch (Exception ex)
             {
