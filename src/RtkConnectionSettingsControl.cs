@@ -49,6 +49,9 @@ namespace Trimble.Ssi.SampleApp.Controls
         {
             if (disposing && (components != null))
                 components.Dispose();
+            // The survey outlives this control, so it must no longer call it back.
+            if (disposing && _rtk != null)
+                _rtk.SurveyStateChanged -= RTKOnSurveyStateChanged;
             base.Dispose(disposing);
         }
 
@@ -387,6 +390,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 
         private void UpdateLinkParameter(LinkParameterType linkParameterType)
         {
+            foreach (Control control in panelLinkParameter.Controls.Cast<Control>().ToList())
+                control.Dispose();
             panelLinkParameter.Controls.Clear();
             var newControl = RtkControlFactory.CreateLinkParameterControl(linkParameterType, _rtk);
             newControl.Dock = DockStyle.Fill;
@@ -407,6 +412,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 
         private void UpdateRtkFeatureControls(CorrectionDataSourceType correctionDataSourceType)
         {
+            foreach (Control control in groupBoxRtkFeatures.Controls.Cast<Control>().ToList())
+                control.Dispose();
             groupBoxRtkFeatures.Controls.Clear();
             // Controls docked to Top stack with the last one added at the top. Reversing the list
             // keeps the features in listed order from top to bottom.
@@ -424,6 +431,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 
         private void UpdateCorrectionDataSource(CorrectionDataSourceType correctionDataSourceType)
         {
+            foreach (Control control in panelCorrectionDataSource.Controls.Cast<Control>().ToList())
+                control.Dispose();
             panelCorrectionDataSource.Controls.Clear();
             var newControl = RtkControlFactory.CreateCorrectionDataSourceControl(correctionDataSourceType, _rtk);
             newControl.Dock = DockStyle.Fill;
@@ -461,6 +470,8 @@ namespace Trimble.Ssi.SampleApp.Controls
             var ntripCorrectionDataSource = correctionDataSource as ICorrectionDataSourceNTRIPSettings;
             if (ntripCorrectionDataSource != null)
             {
+                // Removed first, so a repeated start with the same source asks for the mount point once.
+                ntripCorrectionDataSource.MountPointRequested -= CorrectionDatasourceNTRIPSettingsOnMountPointRequested;
                 ntripCorrectionDataSource.MountPointRequested += CorrectionDatasourceNTRIPSettingsOnMountPointRequested;
                 ntripCorrectionDataSource.ServerAddress = System.Configuration.ConfigurationManager.AppSettings["NtripCasterAddress"];
                 ntripCorrectionDataSource.ServerPort = 2101;

@@ -429,8 +429,8 @@ namespace Trimble.Ssi.SampleApp.Controls
             : base(status, electronicBubble)
         {
             InitializeComponent();
-            // These three subscriptions are made in the constructor and are not removed in
-            // Dispose, unlike StreamingStateChanged.
+            // These three subscriptions are made in the constructor and removed in Dispose, like
+            // StreamingStateChanged.
             _Interface.TiltCalibrationStateChanged += InterfaceOnTiltCalibrationStateChanged;
             _Interface.TiltValuesChanged += InterfaceOnTiltValuesChanged;
             _Interface.TiltCalibrationProgress += InterfaceTiltCalibrationProgress;
@@ -506,8 +506,11 @@ namespace Trimble.Ssi.SampleApp.Controls
             if (disposing)
             {
                 // Detaches from the interface so a disposed control is not called back for
-                // streaming changes.
+                // streaming, tilt or calibration changes.
                 _Interface.StreamingStateChanged -= OnStreamingStateChanged;
+                _Interface.TiltCalibrationStateChanged -= InterfaceOnTiltCalibrationStateChanged;
+                _Interface.TiltValuesChanged -= InterfaceOnTiltValuesChanged;
+                _Interface.TiltCalibrationProgress -= InterfaceTiltCalibrationProgress;
                 if (components != null)
                 {
                     components.Dispose();

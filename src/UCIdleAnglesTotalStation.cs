@@ -17,12 +17,11 @@ namespace Trimble.Ssi.SampleApp.Controls
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // The box shows the state at load time; later changes arrive only through
-            // StreamingStateChanged, so reading it before subscribing can miss nothing shown here
-            // but leaves no gap in display.
-            textBoxStreamingState.Text = _Interface.CurrentStreamingState.ToString();
+            // Subscribing before reading the current state means a change in between still updates
+            // the box.
             _Interface.IdleAnglesChanged += OnIdleAnglesChanged;
             _Interface.StreamingStateChanged += OnStreamingStateChanged;
+            textBoxStreamingState.Text = _Interface.CurrentStreamingState.ToString();
         }
 
         protected override void Dispose(bool disposing)

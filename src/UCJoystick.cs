@@ -55,9 +55,9 @@ namespace Trimble.Ssi.SampleApp.Controls
                 _listBoxTurns.SelectedIndex = 0;
             }
 
-            // Enable Speed box if there are any variable speed turns in the list
-            bool anyTurnsWithSpeed = _listBoxTurns.Items.OfType<IJoystickTurn>().Any(turn => turn is IJoystickTurnVariableSpeed);
-            _groupBoxSpeed.Visible = anyTurnsWithSpeed;
+            // Show the Speed box only if the selected turn has variable speed, as OnTurnSelected
+            // does; with no turns it stays hidden.
+            _groupBoxSpeed.Visible = _listBoxTurns.SelectedItem is IJoystickTurnVariableSpeed;
 
             // The track bar runs from 1 to 100, so the shown value is a percentage; the designer
             // default of 20 shows as 20%.

@@ -129,28 +129,29 @@ namespace Trimble.Ssi.SampleApp.Controls
 
         private void OnConnect(object sender, EventArgs e)
         {
-			var dialog = new Trimble.Ssi.Components.Controls.Connection.ConnectionSettingsDialog(_sensor);
-
-			// Cancelling the dialog leaves the sensor untouched and reports nothing.
-			if (dialog.ShowDialog(this) != DialogResult.OK)
-				return;
-
-            _status.SetOperationBegin("Connect Sensor");
-
-            // Only failures thrown while building the settings or starting the connect are caught
-            // here; failures of the connect itself surface in EndConnect.
-            try
-            {
-			    var connectionParameters = dialog.ConnectionParameters;
-			
-			    var connectionSettings = new ConnectionSettings(dialog.ConnectionType, connectionParameters);
-
-				_startTime = DateTime.UtcNow;
-				_sensor.BeginConnect(connectionSettings, OnConnectCompleted);
-			}
-			catch (Exception ex)
+			using (var dialog = new Trimble.Ssi.Components.Controls.Connection.ConnectionSettingsDialog(_sensor))
 			{
-				_status.SetOperationFail("Connect sensor", ex);
+				// Cancelling the dialog leaves the sensor untouched and reports nothing.
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+					return;
+
+                _status.SetOperationBegin("Connect Sensor");
+
+                // Only failures thrown while building the settings or starting the connect are caught
+                // here; failures of the connect itself surface in EndConnect.
+                try
+                {
+				    var connectionParameters = dialog.ConnectionParameters;
+			
+				    var connectionSettings = new ConnectionSettings(dialog.ConnectionType, connectionParameters);
+
+					_startTime = DateTime.UtcNow;
+					_sensor.BeginConnect(connectionSettings, OnConnectCompleted);
+				}
+				catch (Exception ex)
+				{
+					_status.SetOperationFail("Connect sensor", ex);
+				}
 			}
 		}
 

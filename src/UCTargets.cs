@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 using Trimble.Ssi.Interfaces.TotalStation.Targets;
@@ -46,6 +47,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 			TargetType tt = (TargetType)_cbTargetTypes.SelectedItem;
 			_newTarget = _Interface.CreateTarget(tt);
 			Control ctrl = TargetControlFactory.CreateTargetControl(_newTarget, false);
+			foreach (Control control in _PanelNewTarget.Controls.Cast<Control>().ToList())
+				control.Dispose();
 			_PanelNewTarget.Controls.Clear();
 			_PanelNewTarget.Controls.Add(ctrl);
 			// Throws InvalidCastException if the factory's control does not implement ITargetUC.

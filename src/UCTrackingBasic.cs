@@ -223,9 +223,13 @@ namespace Trimble.Ssi.SampleApp.Controls
             {
                 comboBoxTrackingMode.Items.Add(mode);
             }
-            // Requires at least one supported mode. Index 0 on an empty list throws
-            // ArgumentOutOfRangeException.
-            comboBoxTrackingMode.SelectedIndex = 0;
+            // With no supported mode nothing is selected and no mode can be chosen for the start.
+            bool someModesAvailable = comboBoxTrackingMode.Items.Count > 0;
+            checkBoxTrackingMode.Enabled = someModesAvailable;
+            if (someModesAvailable)
+            {
+                comboBoxTrackingMode.SelectedIndex = 0;
+            }
         }
 
         /// <summary>

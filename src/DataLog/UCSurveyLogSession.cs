@@ -38,6 +38,11 @@ namespace Trimble.Ssi.SampleApp.Controls.DataLog
             {
                 components.Dispose();
             }
+            // The session may outlive this control, so it must no longer call it back.
+            if (disposing && _surveyLogSession != null)
+            {
+                _surveyLogSession.LogInfoUpdate -= SurveyLogSessionLogInfoUpdate;
+            }
             base.Dispose(disposing);
         }
 
@@ -177,6 +182,7 @@ namespace Trimble.Ssi.SampleApp.Controls.DataLog
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             if (_surveyLogSession == null)
             {
                 return;

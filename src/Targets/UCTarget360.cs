@@ -31,9 +31,13 @@ namespace Trimble.Ssi.SampleApp.Controls.Targets
             InitializeComponent();
             _cbCheckIdMode.ValueMember = "Name";
             // Items must be filled before SelectedItem is set, or the current mode cannot be
-            // selected; the selection change also writes the same mode back to the target.
-            _cbCheckIdMode.Items.AddRange(Trimble360Target.ListSupportedCheckIdModes().Cast<object>().ToArray());
-            _cbCheckIdMode.SelectedItem = Trimble360Target.CheckIdMode;
+            // selected; the selection change also writes the same mode back to the target. The
+            // designer passes no target, as in the base class.
+            if (Target != null)
+            {
+                _cbCheckIdMode.Items.AddRange(Trimble360Target.ListSupportedCheckIdModes().Cast<object>().ToArray());
+                _cbCheckIdMode.SelectedItem = Trimble360Target.CheckIdMode;
+            }
             _cbCheckIdMode.Enabled = !readOnly;
         }
 

@@ -73,17 +73,19 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
         {
             // This draws into the image itself, so the crosshair becomes part of the pixels that
             // are shown.
-            var graphics = Graphics.FromImage(image);
-            // The cast truncates. A 640×480 image gives a centre of (320, 240), and a width of 641
-            // also gives 320.
-            var centerX = (int)(image.Width * .5);
-            var centerY = (int)(image.Height * .5);
-
-            using (var pen = new Pen(Color.Red))
+            using (var graphics = Graphics.FromImage(image))
             {
-                // Each arm spans 9 pixels, e.g. x from 316 to 324 for a centre of 320.
-                graphics.DrawLine(pen, centerX - 4, centerY, centerX + 4, centerY);
-                graphics.DrawLine(pen, centerX, centerY - 4, centerX, centerY + 4);
+                // The cast truncates. A 640×480 image gives a centre of (320, 240), and a width of 641
+                // also gives 320.
+                var centerX = (int)(image.Width * .5);
+                var centerY = (int)(image.Height * .5);
+
+                using (var pen = new Pen(Color.Red))
+                {
+                    // Each arm spans 9 pixels, e.g. x from 316 to 324 for a centre of 320.
+                    graphics.DrawLine(pen, centerX - 4, centerY, centerX + 4, centerY);
+                    graphics.DrawLine(pen, centerX, centerY - 4, centerX, centerY + 4);
+                }
             }
         }
 

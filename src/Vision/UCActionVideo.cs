@@ -193,19 +193,20 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
                 return (Stream)Invoke(new Func<Stream>(CreateStreamToFile));
             }
 
-            var saveFileDialog = new SaveFileDialog
+            using (var saveFileDialog = new SaveFileDialog
             {
                 Filter = "Video H264 files (*.h264)|*.h264|All files (*.*)|*.*",
                 InitialDirectory = Path.GetTempPath()
-            };
-
-            // Cancelling returns null. FileMode.Create overwrites an existing file.
-            if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
+            })
             {
-                return new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write, FileShare.Write);
+                // Cancelling returns null. FileMode.Create overwrites an existing file.
+                if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    return new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write, FileShare.Write);
+                }
+
+                return null;
             }
-            
-            return null;
         }
 
         protected override void UpdateParameters(FormParameters form)

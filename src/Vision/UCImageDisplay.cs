@@ -44,7 +44,12 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
                 }
                 return;
             }
+            System.Drawing.Image previous = _pbPicture.Image;
             _pbPicture.Image = null;
+            if (previous != null)
+            {
+                previous.Dispose();
+            }
             _tbImageProperties.Text = string.Empty;
         }
 
@@ -76,7 +81,13 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
                         OnBeforeDrawImage(imageDrawn);
                     }
 
+                    // The replaced picture is disposed once the box no longer shows it.
+                    System.Drawing.Image previous = _pbPicture.Image;
                     _pbPicture.Image = imageDrawn;
+                    if (previous != null)
+                    {
+                        previous.Dispose();
+                    }
                     _tbImageProperties.Text = CreateImagePropertiesString(image);
                 }
                 else

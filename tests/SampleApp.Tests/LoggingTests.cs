@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using InstrumentSdk.Simulator;
 using Trimble.Ssi.Components.Core.Formats;
 using Trimble.Ssi.Interfaces.Gnss.DataLog;
+using Trimble.Ssi.Interfaces.Gnss.ElectronicBubble;
 using Trimble.Ssi.SampleApp;
 using Trimble.Ssi.SampleApp.Controls.DataLog;
 using Xunit;
@@ -99,6 +100,12 @@ namespace SampleApp.Tests
                 Assert.IsType<UCSurveyLogSession>(Session(panel));
                 Assert.Equal("LOG0002.dat", ((SimGnssReceiver)test.Sensor).Files.Last().FileName);
                 Assert.Equal("End Survey", Do(test, panel, "buttonEndSurvey", "End Survey"));
+
+                // A session still logging when the panel is closed no longer calls it back.
+                Assert.Equal("Start Survey", Do(test, panel, "buttonStartSurvey", "Start Survey"));
+                object session = UiTest.Field<object>(panel, "_surveyLogSession");
+                test.Disconnect();
+                Assert.Empty(UiTest.DisposedSubscribers(session));
             }
         }
 
@@ -254,6 +261,11 @@ namespace SampleApp.Tests
                 Assert.Equal("Get tilt values", Do(test, panel, "buttonGetLeveling", "Get tilt values"));
                 Assert.Equal(Units.Angles.Format(-0.01), UiTest.Field<TextBox>(panel, "tbXManual").Text);
                 Assert.Equal(Units.Angles.Format(-0.004), UiTest.Field<TextBox>(panel, "tbYManual").Text);
+
+                // Closed on disconnect, the panel is no longer called back by the receiver.
+                object bubble = receiver.GetInterface(typeof(ISsiElectronicBubbleBeta));
+                test.Disconnect();
+                Assert.Empty(UiTest.DisposedSubscribers(bubble));
             }
         }
 

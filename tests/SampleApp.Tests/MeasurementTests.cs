@@ -3,8 +3,11 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using InstrumentSdk.Simulator;
+using Moq;
 using Trimble.Ssi.Interfaces.Tilt;
+using Trimble.Ssi.Interfaces.TotalStation.Observations;
 using Trimble.Ssi.Interfaces.TotalStation.Targets;
+using Trimble.Ssi.SampleApp.Controls;
 using Xunit;
 
 namespace SampleApp.Tests
@@ -262,6 +265,19 @@ namespace SampleApp.Tests
                 Assert.Equal("Tracking update event failed: Tracking cannot follow the current target.", test.StatusText);
                 test.Click(tracking, "_btnStopTracking");
                 test.Pump(() => test.StatusText == "Stop tracking");
+            }
+        }
+
+        [Fact]
+        public void AnInstrumentWithNoTrackingModeLeavesNoModeToChoose()
+        {
+            // A mock lists no tracking modes.
+            var tracking = new Mock<ISsiTracking>();
+            using (var test = new UiTest())
+            {
+                UCTrackingBasic panel = test.Show(status => new UCTrackingBasic(status, tracking.Object, new Mock<ISsiTargets>().Object));
+                Assert.Empty(UiTest.Field<ComboBox>(panel, "comboBoxTrackingMode").Items);
+                Assert.False(UiTest.Field<CheckBox>(panel, "checkBoxTrackingMode").Enabled);
             }
         }
 

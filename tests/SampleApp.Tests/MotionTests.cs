@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Moq;
+using Trimble.Ssi.Interfaces.Joystick;
 using Trimble.Ssi.Interfaces.Servo;
+using Trimble.Ssi.SampleApp.Controls;
 using Xunit;
 
 namespace SampleApp.Tests
@@ -179,6 +182,25 @@ namespace SampleApp.Tests
                 test.Click(joystick, "_buttonStop");
                 Assert.True(test.StatusIsRed);
                 Assert.Equal("Stop joystick turn failed: The joystick is not turning the instrument.", test.StatusText);
+            }
+        }
+
+        [Fact]
+        public void TheSpeedShowsOnlyForTheSelectedTurnWithVariableSpeed()
+        {
+            var joystick = new Mock<ISsiJoystick>();
+            joystick.Setup(j => j.ListSupportedTurnTypes()).Returns(new[] { JoystickTurnType.Left, JoystickTurnType.Right });
+            joystick.Setup(j => j.CreateTurn(JoystickTurnType.Left)).Returns(Mock.Of<IJoystickTurn>(t => t.Type == JoystickTurnType.Left));
+            joystick.Setup(j => j.CreateTurn(JoystickTurnType.Right)).Returns(Mock.Of<IJoystickTurnVariableSpeed>(t => t.Type == JoystickTurnType.Right && t.Speed == 35));
+            using (var test = new UiTest())
+            {
+                UCJoystick panel = test.Show(status => new UCJoystick(status, joystick.Object));
+                var speed = UiTest.Field<GroupBox>(panel, "_groupBoxSpeed");
+                Assert.False(speed.Visible);
+
+                UiTest.Field<ListBox>(panel, "_listBoxTurns").SelectedIndex = 1;
+                Assert.True(speed.Visible);
+                Assert.Equal(35, UiTest.Field<TrackBar>(panel, "_trackBarSpeed").Value);
             }
         }
 

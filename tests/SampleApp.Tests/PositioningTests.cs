@@ -137,6 +137,11 @@ namespace SampleApp.Tests
                 test.Pump(() => test.StatusText == "RTK Survey end");
                 Assert.Equal("Idle", state.Text);
                 test.Pump(() => Row(grid, "Solution type") == "Autonomous", 5000);
+
+                // Closed on disconnect, the panel and its settings are no longer called back by the survey.
+                object rtk = test.Sensor.GetInterface(typeof(ISsiRtkSurvey));
+                test.Disconnect();
+                Assert.Empty(UiTest.DisposedSubscribers(rtk));
             }
         }
 

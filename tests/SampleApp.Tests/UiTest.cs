@@ -101,6 +101,46 @@ namespace SampleApp.Tests
             return (T)page.Controls[0];
         }
 
+        /// <summary>
+        /// Shows a panel built on an instrument double in a tab of its own, as the main form shows
+        /// the sensor's panels, and returns it once it is loaded.
+        /// </summary>
+        public T Show<T>(Func<IStatusDisplay, T> create) where T : Control
+        {
+            T panel = create(Form);
+            panel.Dock = DockStyle.Fill;
+            var page = new TabPage(typeof(T).Name) { Name = typeof(T).Name };
+            page.Controls.Add(panel);
+            Field<TabControl>(Form, "_tabControlInterfaces").TabPages.Add(page);
+            return Panel<T>(page.Name);
+        }
+
+        /// <summary>Clicks Disconnect and waits until the main form has closed every panel.</summary>
+        public void Disconnect()
+        {
+            Click(UCSensor, "_btnDisconnect");
+            Pump(() => Field<TabControl>(Form, "_tabControlInterfaces").TabPages.Count == 0);
+        }
+
+        /// <summary>The disposed controls that the events of the source would still call back.</summary>
+        public static IEnumerable<Control> DisposedSubscribers(object source)
+        {
+            var subscribers = new List<Control>();
+            for (Type type = source.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    var handlers = field.GetValue(source) as Delegate;
+                    if (handlers != null)
+                    {
+                        subscribers.AddRange(handlers.GetInvocationList().Select(h => h.Target).OfType<Control>().Where(c => c.IsDisposed));
+                    }
+                }
+            }
+
+            return subscribers;
+        }
+
         public bool HasTab(string interfaceName)
         {
             return Field<TabControl>(Form, "_tabControlInterfaces").TabPages.ContainsKey(interfaceName);
