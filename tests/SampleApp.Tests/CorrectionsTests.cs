@@ -115,8 +115,7 @@ namespace SampleApp.Tests
                 Assert.NotEqual(before, station.TrackerCollimationHorizontal);
 
                 // The corrections panel reads the errors when it is made, i.e. on connect.
-                test.Click(test.UCSensor, "_btnDisconnect");
-                test.Pump(() => !test.HasTab("ISsiCorrectionValues"));
+                test.Disconnect();
                 test.Connect("localhost", "5000");
                 Assert.Contains("Tracker Collimation HA=" + Units.Angles.Format(station.TrackerCollimationHorizontal), ErrorRows(test));
             }
