@@ -15,7 +15,7 @@ using Xunit;
 
 namespace SampleApp.Tests
 {
-    /// <summary>GNSS positioning, satellites, RTX quick start and RTK survey (issue 6).</summary>
+    /// <summary>GNSS positioning, satellites, RTX quick start and RTK survey, as the main form builds them.</summary>
     public class PositioningTests
     {
         // ---- The jobs, through the panels as the main form builds them ----
