@@ -519,11 +519,11 @@ namespace Trimble.Ssi.SampleApp.Controls
             base.Dispose(disposing);
         }
 
-        private void OnStreamingStateChanged(object state, StreamingStateChangedEventArgs e)
+        private void OnStreamingStateChanged(object sender, StreamingStateChangedEventArgs e)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<object, StreamingStateChangedEventArgs>(OnStreamingStateChanged), state, e);
+                Invoke(new Action<object, StreamingStateChangedEventArgs>(OnStreamingStateChanged), sender, e);
                 return;
             }
             textBoxStreamingState.Text = e.StreamingState.ToString();

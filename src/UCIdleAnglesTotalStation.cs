@@ -67,12 +67,12 @@ namespace Trimble.Ssi.SampleApp.Controls
             _Interface.BeginStartStreamingIdleAngles(OnStartStreamingIdleAnglesCompleted);
         }
 
-        private void OnStreamingStateChanged(object state, StreamingStateChangedEventArgs e)
+        private void OnStreamingStateChanged(object sender, StreamingStateChangedEventArgs e)
         {
             // Event may come from non-ui thread
             if (InvokeRequired)
             {
-                Invoke(new Action<object, StreamingStateChangedEventArgs>(OnStreamingStateChanged), new[] { state, e });
+                Invoke(new Action<object, StreamingStateChangedEventArgs>(OnStreamingStateChanged), new[] { sender, e });
                 return;
             }
 

@@ -80,13 +80,13 @@ namespace Trimble.Ssi.SampleApp.Controls
             base.Dispose(disposing);
         }
 
-        private void OnTurningStateChanged(object state, TurningStateChangedEventArgs e)
+        private void OnTurningStateChanged(object sender, TurningStateChangedEventArgs e)
         {
             // The event can arrive on a non-UI thread; Invoke re-enters this method on the UI
             // thread before touching the text box.
             if (InvokeRequired)
             {
-                this.Invoke(new Action<object, TurningStateChangedEventArgs>(OnTurningStateChanged), state, e);
+                this.Invoke(new Action<object, TurningStateChangedEventArgs>(OnTurningStateChanged), sender, e);
                 return;
             }
 

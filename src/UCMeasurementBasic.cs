@@ -301,13 +301,13 @@ namespace Trimble.Ssi.SampleApp.Controls
             base.Dispose(disposing);
         }
 
-        private void OnMeasurementStateChanged(object state, MeasurementStateChangedEventArgs e)
+        private void OnMeasurementStateChanged(object sender, MeasurementStateChangedEventArgs e)
         {
             // The state event may arrive off the UI thread; the handler re-runs itself on the UI
             // thread before touching the text box.
             if (InvokeRequired)
             {
-                Invoke(new Action<object, MeasurementStateChangedEventArgs>(OnMeasurementStateChanged), state, e);
+                Invoke(new Action<object, MeasurementStateChangedEventArgs>(OnMeasurementStateChanged), sender, e);
                 return;
             }
             textBoxMeasurementState.Text = e.MeasurementState.ToString();

@@ -398,13 +398,13 @@ namespace Trimble.Ssi.SampleApp.Controls
       }
     }
     
-    private void OnTurnToStateChanged(object state, TurnToStateChangedEventArgs e)
+    private void OnTurnToStateChanged(object sender, TurnToStateChangedEventArgs e)
     {
       if (this.InvokeRequired)
       {
         // The instrument can raise this event off the UI thread. Invoke re-enters this handler on
         // the UI thread and blocks the raising thread until the text box is updated.
-        Invoke(new Action<object, TurnToStateChangedEventArgs>(OnTurnToStateChanged), new[] {state, e});
+        Invoke(new Action<object, TurnToStateChangedEventArgs>(OnTurnToStateChanged), new[] {sender, e});
         return;
       }
 
