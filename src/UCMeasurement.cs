@@ -55,11 +55,11 @@ namespace Trimble.Ssi.SampleApp.Controls
             // Rows are rebuilt on every update, and an observation type missing from the container
             // adds no rows.
             Clear();
-            var angle = measurement.GetObservation<IAngleObservation>();
-            if (angle != null)
+            var angleObservation = measurement.GetObservation<IAngleObservation>();
+            if (angleObservation != null)
             {
-                listView.Items.Add(new ListViewItem(new [] { "HA", Units.Angles.Format(angle.Angles.HorizontalAngle) }));
-                listView.Items.Add(new ListViewItem(new [] { "VA", Units.Angles.Format(angle.Angles.VerticalAngle) }));
+                listView.Items.Add(new ListViewItem(new [] { "HA", Units.Angles.Format(angleObservation.Angles.HorizontalAngle) }));
+                listView.Items.Add(new ListViewItem(new [] { "VA", Units.Angles.Format(angleObservation.Angles.VerticalAngle) }));
             }
 
             var distanceObservation = measurement.GetObservation<IDistanceObservation>();

@@ -353,18 +353,18 @@ namespace Trimble.Ssi.SampleApp.Controls
             if (_distancePrecisionParameter == null) return;
 
             double newStdDev = double.NaN;
-            var formatted = false;
+            var parseFailed = false;
             try
             {
                 newStdDev = Units.StandardDeviations.Parse(_textBoxStdDev.Text);
             }
             catch (FormatException)
             {
-                formatted = true;
+                parseFailed = true;
             }
             // Text that fails to parse or falls outside the parameter's limits is discarded and
             // the box shows the last accepted value again.
-            if (formatted || newStdDev > _distancePrecisionParameter.StandardDeviationMaxLimit || newStdDev < _distancePrecisionParameter.StandardDeviationMinLimit)
+            if (parseFailed || newStdDev > _distancePrecisionParameter.StandardDeviationMaxLimit || newStdDev < _distancePrecisionParameter.StandardDeviationMinLimit)
             {
                 _textBoxStdDev.Text = Units.StandardDeviations.Format(_distancePrecisionParameter.StandardDeviation);
             }

@@ -24,9 +24,9 @@ namespace Trimble.Ssi.SampleApp.Controls
 
 			_cbTargetTypes.ValueMember = "Name";
 
-			foreach (TargetType tt in _Interface.ListSupportedTargetTypes())
+			foreach (TargetType targetType in _Interface.ListSupportedTargetTypes())
 			{
-				_cbTargetTypes.Items.Add(tt);
+				_cbTargetTypes.Items.Add(targetType);
 			}
 
 			// Selecting the current target's type raises SelectedIndexChanged, so the editor opens
@@ -44,8 +44,8 @@ namespace Trimble.Ssi.SampleApp.Controls
 		/// </summary>
 		private void OnTargetTypeChanged(object sender, EventArgs e)
 		{
-			TargetType tt = (TargetType)_cbTargetTypes.SelectedItem;
-			_newTarget = _Interface.CreateTarget(tt);
+			TargetType targetType = (TargetType)_cbTargetTypes.SelectedItem;
+			_newTarget = _Interface.CreateTarget(targetType);
 			Control ctrl = TargetControlFactory.CreateTargetControl(_newTarget, false);
 			foreach (Control control in _PanelNewTarget.Controls.Cast<Control>().ToList())
 				control.Dispose();
