@@ -1,7 +1,4 @@
 using Trimble.Ssi.Interfaces.TotalStation;
-#region
-
-#endregion
 
 namespace Trimble.Ssi.SampleApp.Controls
 {
@@ -20,11 +17,6 @@ namespace Trimble.Ssi.SampleApp.Controls
             : base(status, trackLight)
         {
         }
-        #endregion
-
-
-
-        #region Private and Protected Methods
         #endregion
     }
 }

@@ -25,8 +25,8 @@ namespace Trimble.Ssi.SampleApp.Controls.Targets
             
         }
 
-        public UCTarget360(ITrimble360Target trimbleMultiTrackTarget, bool readOnly)
-            : base(trimbleMultiTrackTarget, readOnly)
+        public UCTarget360(ITrimble360Target target, bool readOnly)
+            : base(target, readOnly)
         {
             InitializeComponent();
             _cbCheckIdMode.ValueMember = "Name";

@@ -138,9 +138,9 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
             sb.AppendLine("=== Exif ===");
             if (image.HasProperty<IImagePropertyJpegSettings>(ImagePropertyType.JpegSettings))
             {
-                IImagePropertyJpegSettings quality = image.GetProperty<IImagePropertyJpegSettings>(ImagePropertyType.JpegSettings);
+                IImagePropertyJpegSettings jpegSettings = image.GetProperty<IImagePropertyJpegSettings>(ImagePropertyType.JpegSettings);
                 // Quality is scaled by 100 for display, e.g. 0.85 is shown as "85 %".
-                sb.AppendLine(string.Format("Jpeg Quality: {0} %", quality.Quality * 100));
+                sb.AppendLine(string.Format("Jpeg Quality: {0} %", jpegSettings.Quality * 100));
             }
             if (image.HasProperty<IImagePropertyAperture>(ImagePropertyType.Aperture))
             {
@@ -152,7 +152,7 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
                 // Any exposure that is not automatic is read as a manual one, in milliseconds.
                 if (exposure.ExposureType == ExposureType.Automatic)
                 {
-                    sb.AppendLine(string.Format("Automatic Exposure: Enabled"));
+                    sb.AppendLine("Automatic Exposure: Enabled");
                 }
                 else
                 {
