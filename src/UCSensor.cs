@@ -141,9 +141,7 @@ namespace Trimble.Ssi.SampleApp.Controls
                 // here; failures of the connect itself surface in EndConnect.
                 try
                 {
-				    var connectionParameters = dialog.ConnectionParameters;
-			
-				    var connectionSettings = new ConnectionSettings(dialog.ConnectionType, connectionParameters);
+				    var connectionSettings = new ConnectionSettings(dialog.ConnectionType, dialog.ConnectionParameters);
 
 					_startTime = DateTime.UtcNow;
 					_sensor.BeginConnect(connectionSettings, OnConnectCompleted);
@@ -169,11 +167,11 @@ namespace Trimble.Ssi.SampleApp.Controls
 			{
 				_sensor.EndConnect(asyncResult);
 				
-				var time = DateTime.UtcNow - _startTime;
+				var elapsed = DateTime.UtcNow - _startTime;
 
 				// The duration is shown with two decimals, for example a 1.234 s connect reads
 				// "Connect succeeded in 1.23sec".
-				_status.SetStatusText("Connect succeeded in " + time.TotalSeconds.ToString("F2") + "sec");
+				_status.SetStatusText("Connect succeeded in " + elapsed.TotalSeconds.ToString("F2") + "sec");
 			}
 			catch (Exception ex)
 		    {

@@ -32,9 +32,7 @@ namespace Trimble.Ssi.SampleApp
         {
             get
             {
-                IIsvDetails isvDetails = Trimble.Ssi.DriverManagement.IsvDetails.Developer;
-
-                return isvDetails;
+                return Trimble.Ssi.DriverManagement.IsvDetails.Developer;
             }
         }
         public IDriverManager DriverManager
