@@ -442,9 +442,9 @@ namespace Trimble.Ssi.SampleApp.Controls
             comboBoxSessionTypes.Items.Clear();
 
             //Display all the supported session types
-            foreach (SurveyLogSessionType t in _Interface.ListSupportedSessionTypes())
+            foreach (SurveyLogSessionType sessionType in _Interface.ListSupportedSessionTypes())
             {
-                comboBoxSessionTypes.Items.Add(t);
+                comboBoxSessionTypes.Items.Add(sessionType);
             }
             // Setting the index raises SelectedIndexChanged, which sets which parameter groups are
             // visible for the first type. Index 0 throws when the interface reports no supported
@@ -467,7 +467,6 @@ namespace Trimble.Ssi.SampleApp.Controls
             // A kinematic session still gets its session control without stored settings.
             if (_Interface.CurrentLogSettings == null && 
                 (_Interface.RunningSurveyLogSession == null ||
-                _Interface.RunningSurveyLogSession != null && 
                    (_Interface.RunningSurveyLogSession.SurveyLogSessionType != SurveyLogSessionType.ContinuousKinematicMeasurement 
                     && _Interface.RunningSurveyLogSession.SurveyLogSessionType != SurveyLogSessionType.KinematicMeasurement)))
             {

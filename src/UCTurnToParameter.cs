@@ -70,29 +70,29 @@ namespace Trimble.Ssi.SampleApp.Controls
 
             // The servo parameter is created only after every box has parsed, so bad input never
             // creates one.
-            ITurnToParameter ttparameter = _servo.CreateTurnToParameter(parameterType);
+            ITurnToParameter turnToParameter = _servo.CreateTurnToParameter(parameterType);
 
             // The combined type is tested before ITurnToParameterAngle, so an object implementing
             // both also gets the slope distance. Reordering would silently drop it.
-            if (ttparameter is ITurnToParameterAngleWithPositionServoFocus)
+            if (turnToParameter is ITurnToParameterAngleWithPositionServoFocus)
             {
-                ITurnToParameterAngleWithPositionServoFocus parameter = (ITurnToParameterAngleWithPositionServoFocus)ttparameter;
+                ITurnToParameterAngleWithPositionServoFocus parameter = (ITurnToParameterAngleWithPositionServoFocus)turnToParameter;
                 parameter.Angles = new SphericalAngles(horizontal, vertical);
                 parameter.SlopeDistance = slopeDistance;
             }
-            else if (ttparameter is ITurnToParameterAngle)
+            else if (turnToParameter is ITurnToParameterAngle)
             {
-                ITurnToParameterAngle parameter = (ITurnToParameterAngle)ttparameter;
+                ITurnToParameterAngle parameter = (ITurnToParameterAngle)turnToParameter;
                 parameter.Angles = new SphericalAngles(horizontal, vertical);
             }
-            else if (ttparameter is ITurnToParameterHorizontalAngle)
+            else if (turnToParameter is ITurnToParameterHorizontalAngle)
             {
-                ITurnToParameterHorizontalAngle parameter = (ITurnToParameterHorizontalAngle)ttparameter;
+                ITurnToParameterHorizontalAngle parameter = (ITurnToParameterHorizontalAngle)turnToParameter;
                 parameter.HorizontalAngle = horizontal;
             }
-            else if (ttparameter is ITurnToParameterVerticalAngle)
+            else if (turnToParameter is ITurnToParameterVerticalAngle)
             {
-                ITurnToParameterVerticalAngle parameter = (ITurnToParameterVerticalAngle)ttparameter;
+                ITurnToParameterVerticalAngle parameter = (ITurnToParameterVerticalAngle)turnToParameter;
                 parameter.VerticalAngle = vertical;
             }
             else
@@ -102,7 +102,7 @@ namespace Trimble.Ssi.SampleApp.Controls
                 throw new InvalidOperationException();
             }
 
-            return ttparameter;
+            return turnToParameter;
         }
 
         /// <summary>
@@ -111,14 +111,14 @@ namespace Trimble.Ssi.SampleApp.Controls
         public string GetParameterInfo()
         {
             TurnToParameterType parameterType = (TurnToParameterType)_cbTurnToParameterType.SelectedItem;
-            ITurnToParameter ttparameter = _servo.CreateTurnToParameter(parameterType);
+            ITurnToParameter turnToParameter = _servo.CreateTurnToParameter(parameterType);
 
             // Checks against the same four interfaces as GetParameter, so both throw for the same
             // types.
-            if (!(ttparameter is ITurnToParameterAngleWithPositionServoFocus) &&
-                !(ttparameter is ITurnToParameterAngle) &&
-                !(ttparameter is ITurnToParameterHorizontalAngle) &&
-                !(ttparameter is ITurnToParameterVerticalAngle))
+            if (!(turnToParameter is ITurnToParameterAngleWithPositionServoFocus) &&
+                !(turnToParameter is ITurnToParameterAngle) &&
+                !(turnToParameter is ITurnToParameterHorizontalAngle) &&
+                !(turnToParameter is ITurnToParameterVerticalAngle))
             {
                 throw new InvalidOperationException();
             }
@@ -152,7 +152,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 
             #region Hide all
             // Everything is hidden first so panels from the previous type never stay visible. A
-            // type matched below leaves all panels hidden.
+            // type not matched below leaves all panels hidden.
             _panelAngles.Visible = false;
             _panelHAngle.Visible = false;
             _panelVAngle.Visible = false;
