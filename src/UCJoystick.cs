@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using System.Collections.Generic;
 using Trimble.Ssi.Components.Core.Formats;
 using Trimble.Ssi.Interfaces.Joystick;
 
@@ -35,8 +34,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 
             // One turn object is created per supported type and kept in the list, so a speed set
             // on a turn stays with it while other turns are selected.
-            IEnumerable<JoystickTurnType> supportedTurns = _Interface.ListSupportedTurnTypes();
-            foreach (JoystickTurnType turnType in supportedTurns)
+            foreach (JoystickTurnType turnType in _Interface.ListSupportedTurnTypes())
             {
                 IJoystickTurn turn = _Interface.CreateTurn(turnType);
                 _listBoxTurns.Items.Add(turn);

@@ -8,7 +8,7 @@ namespace Trimble.Ssi.SampleApp.Controls
     {
         public UCPpmCorrectionParameter(IStatusDisplay status, 
             Interfaces.ISsiPpmCorrectionParameter correctionParameter)
-            : base(status, (Interfaces.ISsiInterface)correctionParameter)
+            : base(status, correctionParameter)
         {
             InitializeComponent();
         }

@@ -437,13 +437,13 @@ namespace Trimble.Ssi.SampleApp.Controls
     private ITurnToParameter CreateParameterFromUI()
     {
       TurnToParameterType parameterType = (TurnToParameterType) _cbTurnToParameterType.SelectedItem;
-      SphericalAngles defaultAngle;
+      SphericalAngles angles;
       double slopeDistance;
       try
       {
         double horizontalAngle = _angleDegrees.Parse(_tbHAngle.Text);
         double verticalAngle = _angleDegrees.Parse(_tbVAngle.Text);
-        defaultAngle = new SphericalAngles(horizontalAngle, verticalAngle);
+        angles = new SphericalAngles(horizontalAngle, verticalAngle);
 
         // The distance is parsed for every type, so bad text here stops an angle-only turn as
         // well.
@@ -463,16 +463,16 @@ namespace Trimble.Ssi.SampleApp.Controls
         switch (parameter.Type)
         {
           case TurnToParameterType.Angle:
-            ((ITurnToParameterAngle) parameter).Angles = defaultAngle;
+            ((ITurnToParameterAngle) parameter).Angles = angles;
             break;
           case TurnToParameterType.HorizontalAngle:
-            ((ITurnToParameterHorizontalAngle) parameter).HorizontalAngle = defaultAngle.HorizontalAngle;
+            ((ITurnToParameterHorizontalAngle) parameter).HorizontalAngle = angles.HorizontalAngle;
             break;
           case TurnToParameterType.VerticalAngle:
-            ((ITurnToParameterVerticalAngle) parameter).VerticalAngle = defaultAngle.VerticalAngle;
+            ((ITurnToParameterVerticalAngle) parameter).VerticalAngle = angles.VerticalAngle;
             break;
           case TurnToParameterType.AngleWithPositionServoFocus:
-            ((ITurnToParameterAngle) (ITurnToParameterAngleWithPositionServoFocus) parameter).Angles = defaultAngle;
+            ((ITurnToParameterAngleWithPositionServoFocus) parameter).Angles = angles;
             ((ITurnToParameterAngleWithPositionServoFocus) parameter).SlopeDistance = slopeDistance;
             break;  
         }

@@ -21,10 +21,10 @@ namespace Trimble.Ssi.SampleApp.Controls
         /// <summary>
         /// A user control for a tilt compensator.
         /// </summary>
-        /// <param name="statusDisplay">statusDisplay.</param>
-        /// <param name="comp">comp.</param>
-        public UCTiltCompensator(IStatusDisplay statusDisplay, ISsiTiltCompensator comp)
-            : base(statusDisplay, comp)
+        /// <param name="statusDisplay">Status display panel</param>
+        /// <param name="compensator">The instrument's tilt compensator</param>
+        public UCTiltCompensator(IStatusDisplay statusDisplay, ISsiTiltCompensator compensator)
+            : base(statusDisplay, compensator)
         {
             InitializeComponent();
         }
