@@ -68,17 +68,17 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
         /// </summary>
         protected void EditParameter()
         {
-            using (var f = new FormParameters())
+            using (var form = new FormParameters())
             {
-                UpdateParameters(f);
+                UpdateParameters(form);
 
-                if (f.ShowDialog() == DialogResult.OK)
+                if (form.ShowDialog() == DialogResult.OK)
                 {
                     this.CameraDataRepository.ClearCaptureParameters(Camera);
 
-                    foreach (var p in f.ApplyChanges())
+                    foreach (var parameter in form.ApplyChanges())
                     {
-                        this.CameraDataRepository.AddOrReplace(p, Camera);
+                        this.CameraDataRepository.AddOrReplace(parameter, Camera);
                     }
                 }
             }
@@ -118,9 +118,9 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
         /// </summary>
         protected IEnumerable<Trimble.Ssi.Interfaces.Vision.CaptureParameter.ICaptureParameter> GetCaptureParameters()
         {
-            foreach (var t in ListSupportedCaptureParameterTypes())
+            foreach (var parameterType in ListSupportedCaptureParameterTypes())
             {
-                var param = (Trimble.Ssi.Interfaces.Vision.CaptureParameter.ICaptureParameter)CameraDataRepository.GetData(t, Camera);
+                var param = (Trimble.Ssi.Interfaces.Vision.CaptureParameter.ICaptureParameter)CameraDataRepository.GetData(parameterType, Camera);
 
                 if (param != null)
                 {

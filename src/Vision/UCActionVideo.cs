@@ -125,16 +125,16 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
         private void BtnStopClick(object sender, EventArgs e)
         {
             StatusDisplay.SetOperationBegin("Stop video");
-            Video.BeginStopVideo(OnVideoStoped, null);
+            Video.BeginStopVideo(OnVideoStopped, null);
         }
 
-        private void OnVideoStoped(IAsyncResult ar)
+        private void OnVideoStopped(IAsyncResult ar)
         {
             if (this.InvokeRequired)
             {
                 // Re-posted to the UI thread because ClearDisplay touches the display. The return
                 // makes EndStopVideo run only once, on the UI thread.
-                this.BeginInvoke(new AsyncCallback(this.OnVideoStoped), new object[] { ar });
+                this.BeginInvoke(new AsyncCallback(this.OnVideoStopped), new object[] { ar });
                 return;
             }
 
@@ -154,8 +154,8 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
         {
             // Same single read as in BtnStartClick, so CreateStream is set on the object actually
             // sent.
-            var param = GetCaptureParameters().ToArray();
-            _streamParameter = param.OfType<ICaptureParameterVideoStream>().SingleOrDefault();
+            var paramList = GetCaptureParameters().ToArray();
+            _streamParameter = paramList.OfType<ICaptureParameterVideoStream>().SingleOrDefault();
 
             if (_streamParameter != null)
             {
@@ -163,7 +163,7 @@ namespace Trimble.Ssi.SampleApp.Controls.Vision
             }
 
             StatusDisplay.SetOperationBegin("Change video");
-            Video.BeginChangeVideo(param.OfType<IVideoCaptureParameter>(), OnVideoChanged, null);
+            Video.BeginChangeVideo(paramList.OfType<IVideoCaptureParameter>(), OnVideoChanged, null);
         }
 
         private void OnVideoChanged(IAsyncResult ar)
