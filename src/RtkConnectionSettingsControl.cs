@@ -345,14 +345,14 @@ namespace Trimble.Ssi.SampleApp.Controls
             _status = status;
             // Materialized once because the list both fills the combo box and decides whether
             // Start is enabled.
-            var surveyMethods = rtk.ListSupportedLinkParameterTypes().ToArray();
+            var linkParameterTypes = rtk.ListSupportedLinkParameterTypes().ToArray();
             textBoxSurveyState.Text = _rtk.SurveyState.ToString();
             _rtk.SurveyStateChanged += RTKOnSurveyStateChanged;
 
             // Setting SelectedIndex raises SelectedIndexChanged, which rebuilds the link panel,
             // the source combo, the source panel and the features in turn.
             comboBoxLinkParameterTypes.Items.Clear();
-            foreach (LinkParameterType type in surveyMethods)
+            foreach (LinkParameterType type in linkParameterTypes)
                 comboBoxLinkParameterTypes.Items.Add(type);
             if (comboBoxLinkParameterTypes.Items.Count > 0)
                 comboBoxLinkParameterTypes.SelectedIndex = 0;
@@ -369,7 +369,7 @@ namespace Trimble.Ssi.SampleApp.Controls
                 comboBoxLinkParameterTypes.SelectedIndex = index;
             }
 
-            buttonStartSurvey.Enabled = surveyMethods.Any();
+            buttonStartSurvey.Enabled = linkParameterTypes.Any();
 
             if (rtk.SurveySettings == null || rtk.SurveySettings.LinkParameter == null) 
                 return;
@@ -457,7 +457,7 @@ namespace Trimble.Ssi.SampleApp.Controls
         /// <summary>
         /// Start Survey
         /// </summary>
-        public void myStartSurvey()
+        public void StartSurvey()
         {
             var linkParameter = LinkParameter;
             var correctionDataSource = CorrectionDataSource;
@@ -488,7 +488,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 
         private void ButtonStartSurveyOnClick(object sender, EventArgs e)
         {
-            myStartSurvey();
+            StartSurvey();
         }
 
         private void OnStartSurveyCompleted(IAsyncResult ar)

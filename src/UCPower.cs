@@ -34,17 +34,17 @@ namespace Trimble.Ssi.SampleApp.Controls
             new KnownPowerSource
             {
                 Name = "External Power",
-                GetPowerSources = p => p.GetPowerSources<IExternalPower>().Cast<IPowerSource>()
+                GetPowerSources = power => power.GetPowerSources<IExternalPower>().Cast<IPowerSource>()
             },
             new KnownPowerSource
             {
                 Name = "Internal Battery",
-                GetPowerSources = s => s.GetPowerSources<IInternalBattery>().Cast<IPowerSource>()
+                GetPowerSources = power => power.GetPowerSources<IInternalBattery>().Cast<IPowerSource>()
             },
             new KnownPowerSource
             {
                 Name = "Radio Battery",
-                GetPowerSources = x => x.GetPowerSources<IRadioBattery>().Cast<IPowerSource>()
+                GetPowerSources = power => power.GetPowerSources<IRadioBattery>().Cast<IPowerSource>()
             }
         };
 
@@ -131,8 +131,8 @@ namespace Trimble.Ssi.SampleApp.Controls
                 IEnumerable<IPowerSource> powerSources = powerSource.GetPowerSources(_Interface);
                 // Select is lazy. ToArray forces the queries and control creation to run inside
                 // the try block.
-                IEnumerable<PowerSourceControl> sources = powerSources.Select(source => PowerSourceControlFactory.CreatePowerSourceControl(source));
-                SetPowerSourceControls(sources.ToArray());
+                IEnumerable<PowerSourceControl> controls = powerSources.Select(source => PowerSourceControlFactory.CreatePowerSourceControl(source));
+                SetPowerSourceControls(controls.ToArray());
                 UpdateAllPowerSourceControls();
                 _Status.SetOperationSuccess("Get power sources");
             }
@@ -210,7 +210,7 @@ namespace Trimble.Ssi.SampleApp.Controls
         }
 
         private PowerSourceControl _currentPowerSourceControl;
-        private Controls.PowerSources.PowerSourceControl[] _powerSourceControls;
+        private PowerSourceControl[] _powerSourceControls;
 
         /// <summary>
         /// ToString supplies the text shown in the combo box.

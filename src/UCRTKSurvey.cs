@@ -31,14 +31,14 @@ namespace Trimble.Ssi.SampleApp.Controls
 		{
 			this.InitializeComponent();
 			// The settings control gets the survey and status panel before anything starts. The
-			// three handlers are attached before myStartSurvey, so updates raised once the survey
+			// three handlers are attached before StartSurvey, so updates raised once the survey
 			// starts reach this panel.
 			this.connectionSettingsControl.SetRtkContext(rtk, this._Status);
 			// Register listeners for events
-			rtk.ReferenceStationUpdated += this.RtkBetaOnReferenceStationUpdated;
-			rtk.SurveyStateChanged += this.RtkBetaOnSurveyStateChanged;
-			rtk.XFillStateChanged += this.RTKBetaOnXFillStateChanged;
-			this.connectionSettingsControl.myStartSurvey();
+			rtk.ReferenceStationUpdated += this.RtkOnReferenceStationUpdated;
+			rtk.SurveyStateChanged += this.RtkOnSurveyStateChanged;
+			rtk.XFillStateChanged += this.RtkOnXFillStateChanged;
+			this.connectionSettingsControl.StartSurvey();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -46,11 +46,11 @@ namespace Trimble.Ssi.SampleApp.Controls
 			if(disposing)
 			{
 				// Unregister listeners for events
-				_Interface.ReferenceStationUpdated	-= this.RtkBetaOnReferenceStationUpdated;
+				_Interface.ReferenceStationUpdated	-= this.RtkOnReferenceStationUpdated;
 				// These must mirror the constructor's subscriptions so the survey object no longer
 				// calls into this disposed control.
-				_Interface.SurveyStateChanged		-= this.RtkBetaOnSurveyStateChanged;
-				_Interface.XFillStateChanged        -= this.RTKBetaOnXFillStateChanged;
+				_Interface.SurveyStateChanged		-= this.RtkOnSurveyStateChanged;
+				_Interface.XFillStateChanged        -= this.RtkOnXFillStateChanged;
 				if (this.components != null)
 				{
 					this.components.Dispose();
@@ -62,12 +62,12 @@ namespace Trimble.Ssi.SampleApp.Controls
 		/// <summary>
 		/// NOTE: Do not modify the contents of this method.
 		/// </summary>
-		private void RTKBetaOnXFillStateChanged( object sender, XFillStateChangedEventArgs xFillStateChangedEventArgs )
+		private void RtkOnXFillStateChanged( object sender, XFillStateChangedEventArgs xFillStateChangedEventArgs )
 		{
 			if( this.InvokeRequired )
 			{
 				// Invoke blocks the raising thread until the UI thread has written the text.
-				this.Invoke( new Action<object, XFillStateChangedEventArgs>( this.RTKBetaOnXFillStateChanged ), new[] { sender, xFillStateChangedEventArgs } );
+				this.Invoke( new Action<object, XFillStateChangedEventArgs>( this.RtkOnXFillStateChanged ), new[] { sender, xFillStateChangedEventArgs } );
 				return;
 			}
 			this.textBoxXFillState.Text = xFillStateChangedEventArgs.State.ToString();
@@ -76,11 +76,11 @@ namespace Trimble.Ssi.SampleApp.Controls
 		/// <summary>
 		/// NOTE: Do not modify the contents of this method.
 		/// </summary>
-		private void RtkBetaOnSurveyStateChanged(object sender, SurveyStateChangedEventArgs e)
+		private void RtkOnSurveyStateChanged(object sender, SurveyStateChangedEventArgs e)
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new Action<object, SurveyStateChangedEventArgs>(this.RtkBetaOnSurveyStateChanged), new[] { sender, e });
+				this.Invoke(new Action<object, SurveyStateChangedEventArgs>(this.RtkOnSurveyStateChanged), new[] { sender, e });
 				return;
 			}
 			// Keep displayed values while the survey is in its initial state
@@ -96,7 +96,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 		/// <summary>
 		/// NOTE: Do not modify the contents of this method.
 		/// </summary>
-		private void RtkBetaOnReferenceStationUpdated(object sender, ReferenceStationUpdateEventArgs e)
+		private void RtkOnReferenceStationUpdated(object sender, ReferenceStationUpdateEventArgs e)
 		{
 			if (this.IsDisposed)
 			{
@@ -108,7 +108,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 			}
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new EventHandler<ReferenceStationUpdateEventArgs>(this.RtkBetaOnReferenceStationUpdated), new[] { sender, e });
+				this.Invoke(new EventHandler<ReferenceStationUpdateEventArgs>(this.RtkOnReferenceStationUpdated), new[] { sender, e });
 				return;
 			}
 			// Latitude and longitude are formatted as angles. Height, ID and antenna height use

@@ -9,7 +9,7 @@ namespace Trimble.Ssi.SampleApp.Controls
 {
     internal partial class UCRtxQuickStart : UCRtxQuickStartBase
     {
-        private Coordinates _lastCurrent;
+        private Coordinates _lastCoordinates;
         private ISsiPositioning _positioning;
         /// <summary>
         /// Subscribes to position updates and state changes here. Dispose removes both, so any new
@@ -36,7 +36,7 @@ namespace Trimble.Ssi.SampleApp.Controls
             var observations = e.GetObservations();
             if (observations.HasObservation<ICoordinateObservation>(ObservationType.Coordinate))
             {
-                _lastCurrent = observations.GetObservation<ICoordinateObservation>(ObservationType.Coordinate).Coordinates;
+                _lastCoordinates = observations.GetObservation<ICoordinateObservation>(ObservationType.Coordinate).Coordinates;
             }
         }
 
@@ -134,11 +134,11 @@ namespace Trimble.Ssi.SampleApp.Controls
         /// </summary>
         private void ButtonCurrentOnClick(object sender, EventArgs e)
         {
-            if (_lastCurrent != null)
+            if (_lastCoordinates != null)
             {
-                textBoxLatitude.Text = Units.Angles.Format(_lastCurrent.Latitude);
-                textBoxLongitude.Text = Units.Angles.Format(_lastCurrent.Longitude);
-                textBoxHeight.Text = Units.Distances.Format(_lastCurrent.Height);
+                textBoxLatitude.Text = Units.Angles.Format(_lastCoordinates.Latitude);
+                textBoxLongitude.Text = Units.Angles.Format(_lastCoordinates.Longitude);
+                textBoxHeight.Text = Units.Distances.Format(_lastCoordinates.Height);
             }
         }
     }
